@@ -28,9 +28,8 @@ namespace GALRENO.Deployment
 		private Thread workerThread;
 
 		/// <summary>
-		/// The install starts inside the constructor, before ShowDialog, so the worker may already
-		/// be raising events when the dialog appears. An existing log at the same path is replaced,
-		/// so only the last run of a day is kept.
+		/// The install is set up inside the constructor and starts once the dialog is shown. An
+		/// existing log at the same path is replaced, so only the last run of a day is kept.
 		/// </summary>
 		public InstallProgress(OracleConnection databaseConnection, InstallationConfig config, string installPath, string logfilePath)
 		{
@@ -78,21 +77,34 @@ namespace GALRENO.Deployment
 		/// </summary>
 		private void dispMessage(string message)
 		{
+			// Raised on the worker thread: the form is only touched on its own thread.
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new dbWork.EventMessage(this.dispMessage), new object[] {message});
+				return;
+			}
 			this.groupBox2.Text = message;
 			this.progressBar1.PerformStep();
 			this.Refresh();
 		}
 		private void WorkComplete(string message)
 		{
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new dbWork.EventMessage(this.WorkComplete), new object[] {message});
+				return;
+			}
 			this.groupBox2.Text = message;
+			// Written before DialogResult is set: on Mono, setting it closes a modal form at once,
+			// and closing the form closes the log.
+			this.logWriter.WriteLine("Installation of database components complete");
+			this.logWriter.Flush();
 			// An Abort set by an earlier script error is kept, so a failed run is never reported
 			// as OK.
 			if(this.DialogResult != System.Windows.Forms.DialogResult.Abort)
 			{
 				this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			}
-			this.logWriter.WriteLine("Installation of database components complete");
-			this.logWriter.Flush();
 			this.Close();
 		}
 		private void LogMessageHandler(string message, LogLevel level)
@@ -106,6 +118,11 @@ namespace GALRENO.Deployment
 		/// </summary>
 		private void ScriptErrorHandler(string message)
 		{
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new dbWork.EventMessage(this.ScriptErrorHandler), new object[] {message});
+				return;
+			}
 			this.DialogResult = DialogResult.Abort;
 			try
 			{
@@ -146,6 +163,13 @@ namespace GALRENO.Deployment
 			worker.ScriptError+=new dbWork.EventMessage(this.ScriptErrorHandler);
 			ThreadStart workerThreadStart = new ThreadStart(worker.PerformInstallation);
 			this.workerThread = new Thread(workerThreadStart);
+			// A worker that finished before ShowDialog would close, and so dispose, a form not yet
+			// shown: it starts when the dialog is shown.
+			this.Shown += new EventHandler(this.StartWorker);
+		}
+
+		private void StartWorker(object sender, EventArgs e)
+		{
 			workerThread.Start();
 		}
 
