@@ -3,6 +3,7 @@ using System.Resources;
 using System.Xml.Serialization;
 using GALRENO.UniformAppServices;
 using GALRENO.UniformAppServices.LogService;
+using LogService = GALRENO.UniformAppServices.LogService;
 using GALRENO.CentralServices;
 using GALRENO.CentralServices.SC;
 

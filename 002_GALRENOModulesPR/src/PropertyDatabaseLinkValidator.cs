@@ -2,6 +2,7 @@ using System;
 using GALRENO.Persistence;
 using GALRENO.UniformAppServices;
 using GALRENO.UniformAppServices.LogService;
+using LogService = GALRENO.UniformAppServices.LogService;
 using GALRENO.CentralServices;
 using GALRENO.CentralServices.SC;
 

@@ -9,6 +9,7 @@ namespace System.Data.OracleClient
 	{
 		private string m_CommandText;
 		private OracleConnection m_Connection;
+		private OracleTransaction m_Transaction;
 		private OracleParameterCollection m_Parameters = new OracleParameterCollection();
 
 		public OracleCommand()
@@ -33,6 +34,12 @@ namespace System.Data.OracleClient
 			set { m_Connection = value; }
 		}
 
+		public OracleTransaction Transaction
+		{
+			get { return m_Transaction; }
+			set { m_Transaction = value; }
+		}
+
 		public OracleParameterCollection Parameters
 		{
 			get { return m_Parameters; }
@@ -43,6 +50,14 @@ namespace System.Data.OracleClient
 			using (SqliteCommand command = MakeSqliteCommand())
 			{
 				return command.ExecuteNonQuery();
+			}
+		}
+
+		public object ExecuteScalar()
+		{
+			using (SqliteCommand command = MakeSqliteCommand())
+			{
+				return command.ExecuteScalar();
 			}
 		}
 
@@ -58,6 +73,10 @@ namespace System.Data.OracleClient
 				throw new InvalidOperationException("The connection is not open");
 			}
 			SqliteCommand command = new SqliteCommand(m_CommandText, m_Connection.SqliteConnection);
+			if (m_Transaction != null)
+			{
+				command.Transaction = m_Transaction.SqliteTransaction;
+			}
 			foreach (OracleParameter parameter in m_Parameters)
 			{
 				command.Parameters.Add(new SqliteParameter(":" + parameter.ParameterName.TrimStart(':'), parameter.Value));

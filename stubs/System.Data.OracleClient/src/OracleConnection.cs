@@ -71,6 +71,11 @@ namespace System.Data.OracleClient
 			}
 		}
 
+		public OracleTransaction BeginTransaction()
+		{
+			return new OracleTransaction(this, m_SqliteConnection.BeginTransaction());
+		}
+
 		public void Close()
 		{
 			if (m_SqliteConnection != null)
@@ -83,6 +88,46 @@ namespace System.Data.OracleClient
 		public void Dispose()
 		{
 			Close();
+		}
+	}
+
+	/// <summary>
+	/// A transaction on the connection's database file.
+	/// </summary>
+	public sealed class OracleTransaction : IDisposable
+	{
+		private OracleConnection m_Connection;
+		private SqliteTransaction m_SqliteTransaction;
+
+		internal OracleTransaction(OracleConnection connection, SqliteTransaction transaction)
+		{
+			m_Connection = connection;
+			m_SqliteTransaction = transaction;
+		}
+
+		public OracleConnection Connection
+		{
+			get { return m_Connection; }
+		}
+
+		internal SqliteTransaction SqliteTransaction
+		{
+			get { return m_SqliteTransaction; }
+		}
+
+		public void Commit()
+		{
+			m_SqliteTransaction.Commit();
+		}
+
+		public void Rollback()
+		{
+			m_SqliteTransaction.Rollback();
+		}
+
+		public void Dispose()
+		{
+			m_SqliteTransaction.Dispose();
 		}
 	}
 

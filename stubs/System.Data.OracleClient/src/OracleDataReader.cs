@@ -18,6 +18,26 @@ namespace System.Data.OracleClient
 			return m_Reader.Read();
 		}
 
+		public int FieldCount
+		{
+			get { return m_Reader.FieldCount; }
+		}
+
+		public string GetName(int i)
+		{
+			return m_Reader.GetName(i);
+		}
+
+		public object GetValue(int i)
+		{
+			return m_Reader.GetValue(i);
+		}
+
+		public bool IsDBNull(int i)
+		{
+			return m_Reader.IsDBNull(i);
+		}
+
 		public OracleString GetOracleString(int i)
 		{
 			if (m_Reader.IsDBNull(i))

@@ -52,6 +52,13 @@ namespace System.Data.OracleClient
 			return parameter;
 		}
 
+		public OracleParameter AddWithValue(string parameterName, object value)
+		{
+			OracleParameter parameter = Add(parameterName, OracleType.VarChar);
+			parameter.Value = value;
+			return parameter;
+		}
+
 		public int Count
 		{
 			get { return m_Parameters.Count; }

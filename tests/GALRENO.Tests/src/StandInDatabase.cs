@@ -19,6 +19,20 @@ namespace GALRENO.Tests
 			return path;
 		}
 
+		/// <summary>
+		/// The file behind the TEST alias of App.config.
+		/// </summary>
+		public const string AliasPath = "/tmp/galreno-tests-uniform.db";
+
+		/// <summary>
+		/// Makes the TEST alias's database anew, returns its path.
+		/// </summary>
+		public static string CreateForAlias()
+		{
+			File.Copy(Create(), AliasPath, true);
+			return AliasPath;
+		}
+
 		public static string ConnectionString(string path)
 		{
 			return "user id=user;data source=" + path + ";password=pw";

@@ -1,0 +1,8 @@
+namespace GALRENO.Persistence.ORMetadata
+{
+	public enum OrderByDirection
+	{
+		Ascending = 0,
+		Descending = 1
+	}
+}
