@@ -1,7 +1,6 @@
 using GALRENO.Persistence;
 using GALRENO.Persistence.Auditing;
 using GALRENO.UniformAppServices;
-using GALRENO.CentralServices.TM;
 
 namespace GALRENO.Modules.DC
 {

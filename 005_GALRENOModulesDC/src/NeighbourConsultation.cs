@@ -4,6 +4,7 @@ using System.Collections;
 using GALRENO.Persistence;
 using GALRENO.Persistence.Auditing;
 using GALRENO.UniformAppServices;
+using LogService = GALRENO.UniformAppServices.LogService;
 using GALRENO.CentralServices;
 using GALRENO.CentralServices.CN;
 using GALRENO.CentralServices.SC.Authentication;

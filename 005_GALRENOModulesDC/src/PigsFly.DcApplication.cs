@@ -4,9 +4,6 @@ using GALRENO.CentralServices.CN;
 using GALRENO.Persistence;
 using GALRENO.Persistence.Auditing;
 using GALRENO.UniformAppServices;
-using GALRENO.UniformCentralServices;
-using GALRENO.UniformCentralServices.Admin;
-using GALRENO.UniformCentralServices.Admin.Core;
 using NullableTypes;
 
 namespace GALRENO.Modules.DC

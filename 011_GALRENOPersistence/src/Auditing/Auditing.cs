@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using NullableTypes;
+using GALRENO.Persistence.Auditing;
 
 namespace GALRENO.Persistence.Auditing
 {
@@ -13,7 +14,10 @@ namespace GALRENO.Persistence.Auditing
 		NullableDateTime CreateDate { set; }
 		NullableDateTime UpdateDate { set; }
 	}
+}
 
+namespace GALRENO.Persistence
+{
 	/// <summary>
 	/// A record that AuditManager can write audit rows for.
 	/// </summary>

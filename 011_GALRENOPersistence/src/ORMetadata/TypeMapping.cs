@@ -13,6 +13,7 @@ namespace GALRENO.Persistence.ORMetadata
 	/// ORMapping.xml resource embedded in the type's assembly:
 	/// &lt;ORMapping&gt;&lt;Type name="Ns.Class" table="TABLE"&gt;
 	///   &lt;Member name="KeyVal" column="KEYVAL" key="true" /&gt;
+	///   &lt;Member name="RefVal" column="REFVAL" counter="REFCOUNTER" syntax="YY/#####" /&gt;
 	///   &lt;Child name="Contacts" type="Ns.Contact" parentMember="ApplicationKeyVal" /&gt;
 	///   &lt;CodeText name="Status_Text" codeMember="Status" codeList="STATUS" /&gt;
 	/// &lt;/Type&gt;&lt;/ORMapping&gt;
@@ -38,6 +39,8 @@ namespace GALRENO.Persistence.ORMetadata
 			foreach (XmlElement child in element.SelectNodes("Member"))
 			{
 				MemberMapping member = new MemberMapping(type, child.GetAttribute("name"), child.GetAttribute("column"));
+				member.Counter = child.GetAttribute("counter");
+				member.Syntax = child.GetAttribute("syntax");
 				m_Members.Add(member);
 				if (child.GetAttribute("key") == "true")
 				{
@@ -156,12 +159,15 @@ namespace GALRENO.Persistence.ORMetadata
 	}
 
 	/// <summary>
-	/// A persisted field or property of a mapped type.
+	/// A persisted field or property of a mapped type. A reference member names the counter and
+	/// the syntax its new values are made by (attributes counter and syntax).
 	/// </summary>
 	public class MemberMapping
 	{
 		private string m_Name;
 		private string m_Column;
+		private string m_Counter = "";
+		private string m_Syntax = "";
 		private FieldInfo m_Field;
 		private PropertyInfo m_Property;
 
@@ -188,6 +194,18 @@ namespace GALRENO.Persistence.ORMetadata
 		public string Column
 		{
 			get { return m_Column; }
+		}
+
+		public string Counter
+		{
+			get { return m_Counter; }
+			set { m_Counter = value; }
+		}
+
+		public string Syntax
+		{
+			get { return m_Syntax; }
+			set { m_Syntax = value; }
 		}
 
 		public Type MemberType

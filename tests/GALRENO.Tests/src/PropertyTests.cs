@@ -147,7 +147,7 @@ namespace GALRENO.Tests
 	/// <summary>
 	/// UPRN and address validation under the rules of App.config's
 	/// GALRENO.Uniform/PropertyDatabaseLinkValidationRules section (UseBestMatchingLpiAddress,
-	/// no empty or unknown UPRN), with the property link flag on and off.
+	/// empty UPRN allowed, no unknown UPRN), with the property link flag on and off.
 	/// </summary>
 	public class PropertyValidationTests : IDisposable
 	{
@@ -166,6 +166,7 @@ namespace GALRENO.Tests
 		public void Dispose()
 		{
 			m_Rules.AddressUprnMismatchAction = AddressUprnMismatchActionEnum.UseBestMatchingLpiAddress;
+			m_Rules.AllowEmptyUprn = true;
 			m_Session.Dispose();
 		}
 
@@ -173,6 +174,7 @@ namespace GALRENO.Tests
 		public void UprnAndAddressAreValidatedUnderTheConfiguredRules()
 		{
 			Assert.Equal(AddressUprnMismatchActionEnum.UseBestMatchingLpiAddress, m_Rules.AddressUprnMismatchAction);
+			Assert.True(m_Rules.AllowEmptyUprn);
 			Assert.Equal("BLPU000002", m_Validator.ValidateUprn("100010001002", "DC").KeyVal);
 			Assert.True(m_Validator.ValidateAddressUprnPair("100010001002", "Rose Cottage, 2 High Street").AddressUprnPairIsValid);
 
@@ -185,6 +187,8 @@ namespace GALRENO.Tests
 		[Fact]
 		public void EmptyLongAndUnknownUprnsDependOnTheLinkFlag()
 		{
+			Assert.Null(m_Validator.ValidateUprn("", "DC"));
+			m_Rules.AllowEmptyUprn = false;
 			Assert.Throws<PropertyDatabaseLinkException>(delegate { m_Validator.ValidateUprn("", "DC"); });
 			Assert.Throws<PropertyDatabaseLinkException>(delegate { m_Validator.ValidateUprn("999999999999", "DC"); });
 			Assert.Throws<InvalidFieldValueException>(delegate { m_Validator.ValidateUprn("1000100010011", "DC"); });
