@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using System.Xml;
 
 using GALRENO.UniformAppServices;
-using GALRENO.UniformAppServices.Configuration;
+using LogService = GALRENO.UniformAppServices.LogService;
 using GALRENO.Modules.DC;
 using GALRENO.Modules.XP;
 using GALRENO.Web.Connectors.Common;
@@ -399,9 +399,10 @@ namespace GALRENO.Web.Connectors.Planning
     /// <summary>
     /// IncludeInSchema=false keeps this enum out of the generated schema. The member names are
     /// compared with id.ItemElementName to choose the lookup, so each member needs a case in
-    /// FetchDcApplicationFromSubmittedId.
+    /// FetchDcApplicationFromSubmittedId. The namespace is that of the choice elements, so the
+    /// member names match them.
     /// </summary>
-    [XmlTypeAttribute(Namespace="http://www.vendor.example/schema/uniform/72b/planning/dc/dctypes", IncludeInSchema=false)]
+    [XmlTypeAttribute(Namespace=PlanningConnectorNamespaceConstants.XMLNS_DCTYPES, IncludeInSchema=false)]
     public enum ItemChoiceType
     {		
         ApplicantOrAgentReference,

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 
 using GALRENO.UniformAppServices;
 using GALRENO.UniformAppServices.LogService;
-using GALRENO.UniformAppServices.Web;
 
 namespace GALRENO.Web.Services.SchemaValidation
 {

@@ -12,7 +12,6 @@ using System.Xml.Serialization;
 using GALRENO.UniformAppServices;
 using GALRENO.UniformAppServices.LogService;
 using GALRENO.UniformAppServices.Xml;
-using GALRENO.UniformAppServices.Web;
 
 namespace GALRENO.Web.Services.SchemaValidation
 {
@@ -99,12 +98,13 @@ namespace GALRENO.Web.Services.SchemaValidation
 				{
 					XmlTextReader xmlReader;
 					xmlReader = new XmlTextReader(message.Stream);
-					// A null resolver keeps the reader from fetching external resources referenced
-					// by the message.
-					xmlReader.XmlResolver = null;
+					// A resolver with nothing preloaded keeps the reader from fetching external
+					// resources referenced by the message; a null one would also stop the reader
+					// from validating against the schema collection.
+					xmlReader.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver();
 					XmlValidatingReader valXmlReader;
 					valXmlReader = new XmlValidatingReader(xmlReader);
-					valXmlReader.XmlResolver = null;
+					valXmlReader.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver();
 					valXmlReader.Schemas.Add(m_valExtensionSettings.SchemaCollection);
 					while (valXmlReader.Read());
 

@@ -76,8 +76,8 @@ namespace GALRENO.Web.Connectors.Common
 			if((webapp.Context != null) && (webapp.Context.Session != null))
 			{
 				// Logout happens only for sessions that hold AuthenticationCredentials under
-				// "UserCredentials". Other sessions end with no logout call.
-				AuthenticationCredentials credentials = webapp.Context.Session["UserCredentials"] as AuthenticationCredentials;
+				// "UFWEB_UserCredentials". Other sessions end with no logout call.
+				AuthenticationCredentials credentials = webapp.Context.Session["UFWEB_UserCredentials"] as AuthenticationCredentials;
 				if(credentials != null)
 				{
 					AspSessionAuthenticationManager asp = new AspSessionAuthenticationManager();

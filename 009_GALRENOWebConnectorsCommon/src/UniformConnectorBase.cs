@@ -5,6 +5,7 @@ using System.Web.Services.Description;
 
 using GALRENO.CentralServices.SC.Authentication;
 using GALRENO.UniformAppServices;
+using LogService = GALRENO.UniformAppServices.LogService;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using GALRENO.Web.Connectors.Common.UniformXsdTypes;

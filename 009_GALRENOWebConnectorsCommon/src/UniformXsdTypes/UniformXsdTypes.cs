@@ -15,12 +15,7 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
     using GALRENO.CentralServices.CN;
     using GALRENO.UniformAppServices;
     using GALRENO.UniformAppServices.LogService;
-    using GALRENO.CentralServices.PD;
-    using GALRENO.CentralServices.PD.PD300;
-    using GALRENO.CentralServices.NA;
     using GALRENO.CentralServices.SC.Authentication;
-    using GALRENO.CentralServices.SC.Dik;
-    using GALRENO.Connectors;
     using GALRENO.CentralServices;
     using System;
 

@@ -1,6 +1,9 @@
 using System;
 using log4net;
 
+// log4net reads its settings from the application's configuration file (its log4net section).
+[assembly: log4net.Config.XmlConfigurator]
+
 namespace GALRENO.UniformAppServices.LogService
 {
 	/// <summary>

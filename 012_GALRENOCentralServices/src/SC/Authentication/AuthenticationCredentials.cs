@@ -11,6 +11,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 	{
 		private string m_DatabaseID;
 		private UniformUser m_CurrentUniformUser;
+		private string m_LoginContextID;
 
 		/// <summary>
 		/// Constructor.
@@ -31,6 +32,16 @@ namespace GALRENO.CentralServices.SC.Authentication
 		public UniformUser CurrentUniformUser
 		{
 			get { return m_CurrentUniformUser; }
+		}
+
+		/// <summary>
+		/// The id of the context (such as the ASP.NET session) that logged in with these
+		/// credentials: the one its login record (SCCONNLOGIN) was written for.
+		/// </summary>
+		public string LoginContextID
+		{
+			get { return m_LoginContextID; }
+			set { m_LoginContextID = value; }
 		}
 	}
 }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="GALRENO.Web.Connectors.Planning.Global" %>
