@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Starts or stops the Planning Connector on loopback: fastcgi-mono-server4 serving ../web behind
-# nginx. State (stand-in database, log, nginx files, pids) lives in /tmp/planning-connector, the
+# Starts or stops the Planning Connector on loopback: fastcgi-mono-server4 serving ../web (or the
+# folder CONNECTOR_WEB names) behind nginx. State (stand-in database, log, nginx files, pids) lives in /tmp/planning-connector, the
 # folder Web.config names; the database is made from stubs/uniform-db and the configuration
 # tool's scripts when it is missing.
 #   connector.sh start [port]    (default 8080; prints the service URL)
@@ -8,7 +8,7 @@
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
 top=$(cd "$here/../.." && pwd)
-web="$top/001_GALRENOWebConnectorsPlanning/web"
+web=${CONNECTOR_WEB:-$top/001_GALRENOWebConnectorsPlanning/web}
 state=/tmp/planning-connector
 port=${2:-8080}
 fcgi=$((port + 1))
@@ -30,7 +30,7 @@ start)
 	if [ ! -f "$state/uniform.db" ]; then
 		cat "$top/stubs/uniform-db/schema.sql" "$top/stubs/uniform-db/seed.sql" "$top"/008_GALRENODeployment/sql/*.sql | sqlite3 "$state/uniform.db"
 	fi
-	if [ ! -f "$web/bin/GALRENO.Web.Connectors.Planning.dll" ]; then
+	if [ ! -f "$top/001_GALRENOWebConnectorsPlanning/web/bin/GALRENO.Web.Connectors.Planning.dll" ]; then
 		dotnet build "$top/001_GALRENOWebConnectorsPlanning/GALRENOWebConnectorsPlanning.csproj" >/dev/null
 	fi
 	sed -e "s#@PORT@#$port#; s#@FCGI@#$fcgi#; s#@WEB@#$web#" "$here/nginx.conf" > "$state/nginx.conf"

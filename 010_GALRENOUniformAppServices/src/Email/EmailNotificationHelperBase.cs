@@ -77,6 +77,12 @@ namespace GALRENO.UniformAppServices.Email
 		/// <param name="mail"></param>
 		protected void sendMail(MailMessage mail)
 		{
+			// SMTP lines end in CR LF; a body built with bare line feeds would reach the server
+			// as one overlong line.
+			if (mail.Body != null)
+			{
+				mail.Body = mail.Body.Replace("\r\n", "\n").Replace("\n", "\r\n");
+			}
 			SmtpMail.SmtpServer = m_strSmtpServer;
 			SmtpMail.Send(mail);
 		}

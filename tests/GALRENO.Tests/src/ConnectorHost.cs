@@ -11,7 +11,8 @@ namespace GALRENO.Tests
 {
 	/// <summary>
 	/// Starts the Planning Connector with its host script (fastcgi-mono-server4 behind nginx) on a
-	/// free loopback port, on a fresh stand-in database, and stops it.
+	/// free loopback port, on a fresh stand-in database, with the SMTP stand-in on 127.0.0.1:25,
+	/// and stops them. It serves a copy of the web folder, whose Web.config a test may change.
 	/// </summary>
 	public class ConnectorHost : IDisposable
 	{
@@ -21,13 +22,18 @@ namespace GALRENO.Tests
 
 		private static string Top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
 		private string m_Script = Path.Combine(Top, "001_GALRENOWebConnectorsPlanning/host/connector.sh");
+		private string m_Web = Path.Combine(Path.GetTempPath(), "planning-connector-tests-web");
 		private string m_Url;
+		private Process m_Smtp;
+		private StringBuilder m_Mail = new StringBuilder();
 
 		public ConnectorHost()
 		{
 			Run("stop", 0);
 			File.Delete(Database);
 			File.Delete(Log);
+			CopyFolder(Path.Combine(Top, "001_GALRENOWebConnectorsPlanning/web"), m_Web);
+			StartSmtp();
 			int port = FreePort();
 			m_Url = Run("start", port).Trim();
 			// the first request compiles the application
@@ -54,9 +60,56 @@ namespace GALRENO.Tests
 			get { return m_Url; }
 		}
 
+		public string WebConfig
+		{
+			get { return Path.Combine(m_Web, "Web.config"); }
+		}
+
+		/// <summary>
+		/// What the SMTP stand-in printed of the messages it received.
+		/// </summary>
+		public string Mail
+		{
+			get
+			{
+				Thread.Sleep(500);
+				lock (m_Mail)
+				{
+					return m_Mail.ToString();
+				}
+			}
+		}
+
+		public void StartSmtp()
+		{
+			ProcessStartInfo start = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:25");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			m_Smtp = Process.Start(start);
+			m_Smtp.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
+			{
+				lock (m_Mail)
+				{
+					m_Mail.AppendLine(e.Data);
+				}
+			};
+			m_Smtp.BeginOutputReadLine();
+			Thread.Sleep(1000);
+		}
+
+		public void StopSmtp()
+		{
+			m_Smtp.Kill();
+			m_Smtp.WaitForExit();
+		}
+
 		public void Dispose()
 		{
 			Run("stop", 0);
+			if (!m_Smtp.HasExited)
+			{
+				StopSmtp();
+			}
 		}
 
 		private string Run(string command, int port)
@@ -64,6 +117,7 @@ namespace GALRENO.Tests
 			ProcessStartInfo start = new ProcessStartInfo("bash", m_Script + " " + command + " " + port);
 			start.UseShellExecute = false;
 			start.RedirectStandardOutput = true;
+			start.EnvironmentVariables["CONNECTOR_WEB"] = m_Web;
 			using (Process process = Process.Start(start))
 			{
 				string output = process.StandardOutput.ReadToEnd();
@@ -95,6 +149,19 @@ namespace GALRENO.Tests
 				}
 			}
 		}
+
+		private static void CopyFolder(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from))
+			{
+				File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+			}
+			foreach (string folder in Directory.GetDirectories(from))
+			{
+				CopyFolder(folder, Path.Combine(to, Path.GetFileName(folder)));
+			}
+		}
 	}
 
 	/// <summary>
@@ -104,6 +171,8 @@ namespace GALRENO.Tests
 	{
 		public const string Common = "http://www.galreno-solutions.co.uk/webservices/connectors/common/";
 		public const string ConnectorTypes = "http://www.galreno-solutions.co.uk/schema/uniform/72b/common/connectortypes";
+		public const string Planning = "http://www.vendor.example/webservices/connectors/planning/";
+		public const string DcTypes = "http://www.galreno-solutions.co.uk/schema/uniform/72b/planning/dc/dctypes";
 
 		private string m_Url;
 		private CookieContainer m_Cookies = new CookieContainer();
@@ -164,6 +233,15 @@ namespace GALRENO.Tests
 		{
 			return PostEnvelope(Common + "actions/" + method, "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
 				+ "<" + method + " xmlns=\"" + Common + "messagetypes\">" + content + "</" + method + "></soap:Body></soap:Envelope>");
+		}
+
+		/// <summary>
+		/// Calls a planning method: the body is the method element's content.
+		/// </summary>
+		public XmlDocument CallPlanning(string method, string content)
+		{
+			return PostEnvelope(Planning + "actions/" + method, "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+				+ "<" + method + " xmlns=\"" + Planning + "messagetypes\">" + content + "</" + method + "></soap:Body></soap:Envelope>");
 		}
 
 		public XmlDocument Logon(string user, string password)
