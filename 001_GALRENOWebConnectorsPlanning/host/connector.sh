@@ -13,14 +13,19 @@ state=/tmp/planning-connector
 port=${2:-8080}
 fcgi=$((port + 1))
 
+# The pid in the file, when that process is still the one named (a stale pid may be reused).
+running() {
+	[ -f "$1" ] && grep -qs "$2" "/proc/$(cat "$1")/cmdline" && cat "$1"
+}
+
 stop() {
-	if [ -f "$state/nginx.pid" ]; then nginx -p "$state" -c "$state/nginx.conf" -s stop 2>/dev/null || true; fi
-	if [ -f "$state/fastcgi.pid" ]; then
-		pid=$(cat "$state/fastcgi.pid")
+	if running "$state/nginx.pid" nginx >/dev/null; then nginx -p "$state" -c "$state/nginx.conf" -s stop 2>/dev/null || true; fi
+	pid=$(running "$state/fastcgi.pid" fastcgi || true)
+	if [ -n "$pid" ]; then
 		kill "$pid" 2>/dev/null || true
 		while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
-		rm -f "$state/fastcgi.pid"
 	fi
+	rm -f "$state/fastcgi.pid"
 }
 
 case "${1:-}" in

@@ -26,8 +26,10 @@ namespace GALRENO.Web.Connectors.Common
 			// The configuration loads first, so if the loader cannot be created, Init throws
 			// before any handler is attached.
 			httpApp.PostRequestHandlerExecute += new System.EventHandler(OnPostRequestHandlerExecute);
-			HttpModuleCollection modules = httpApp.Modules;
-			IHttpModule module = modules["Session"];
+			// Mono is left without its Session module, and so without Session_End, when Modules
+			// is read while the modules are initialised; it raises only Global.asax's
+			// Session_End, which logs out the same way.
+			IHttpModule module = (System.Type.GetType("Mono.Runtime") == null) ? httpApp.Modules["Session"] : null;
 			// Session-end logout is wired only when the "Session" module is the standard
 			// SessionStateModule. Its End event is raised only for in-process session state.
 			if(module is System.Web.SessionState.SessionStateModule)

@@ -139,5 +139,20 @@ namespace GALRENO.Tests
 			Assert.Equal("true", SoapClient.Text(client.Logon("BCUSER", "secret3"), "LogonSuccessful"));
 			Assert.Contains("[" + client.SessionID + "] Request made to WebMethod LogonToConnector()", File.ReadAllText(ConnectorHost.Log));
 		}
+
+		[Fact]
+		public void SessionEndLogsTheUserOut()
+		{
+			SoapClient client = new SoapClient(m_Host.Url);
+			Assert.Equal("true", SoapClient.Text(client.Logon("CLERK", "secret2"), "LogonSuccessful"));
+			Assert.Equal(client.SessionID, LoginContext("CLERK"));
+
+			// Mono lets no in-process session time out, so the test's page ends it
+			File.WriteAllText(Path.Combine(Path.GetDirectoryName(m_Host.WebConfig), "EndSession.aspx"), "<%@ Page Language=\"C#\" %><% Session.Abandon(); %>");
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(m_Host.Url), "EndSession.aspx"));
+			request.Headers.Add("Cookie", "ASP.NET_SessionId=" + client.SessionID);
+			request.GetResponse().Close();
+			Assert.Null(LoginContext("CLERK"));
+		}
 	}
 }
