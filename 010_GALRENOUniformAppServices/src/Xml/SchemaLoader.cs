@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
 using System.Reflection;
 using System.Resources;
 using System.Xml;
@@ -21,9 +20,9 @@ namespace GALRENO.UniformAppServices.Xml
 		/// <summary>
 		/// Given to the collection when it compiles a schema. A null resolver would leave every
 		/// xs:import unresolved, even of a namespace the collection holds; this one lets the
-		/// collection use the schemas it holds and refuses to fetch anything.
+		/// collection use the schemas it holds and, preloaded with none of ours, fetches nothing.
 		/// </summary>
-		private static readonly XmlResolver m_noFetchResolver = new NoFetchResolver();
+		private static readonly XmlResolver m_noFetchResolver = new System.Xml.Resolvers.XmlPreloadedResolver();
 
 		private SchemaLoader()
 		{
@@ -128,25 +127,6 @@ namespace GALRENO.UniformAppServices.Xml
 		{
 			XmlSchema schema = XmlSchema.Read(xmlReader, null);
 			collection.Add(schema, m_noFetchResolver);
-		}
-
-		/// <summary>
-		/// A resolver that resolves URIs but opens none: every fetch fails with an XmlException,
-		/// so an xs:include or a located xs:import is reported as not loaded.
-		/// </summary>
-		private class NoFetchResolver : XmlResolver
-		{
-			public override ICredentials Credentials
-			{
-				set
-				{
-				}
-			}
-
-			public override object GetEntity(Uri absoluteUri, string role, Type ofObjectToReturn)
-			{
-				throw new XmlException("External resources are not loaded: " + absoluteUri);
-			}
 		}
 	}
 }
