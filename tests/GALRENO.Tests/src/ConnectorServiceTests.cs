@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using Xunit;
@@ -113,14 +114,39 @@ namespace GALRENO.Tests
 				string page = web.DownloadString(m_Host.Url);
 				Assert.Contains("<h1>Planning Connector</h1>", page);
 				Assert.Contains("href=\"PlanningConnector.asmx?wsdl\"", page);
-				// no schema references are configured: their list is hidden
-				Assert.DoesNotContain("spanSchemaList", page);
 				Assert.Contains("wsdl:definitions", web.DownloadString(new Uri(new Uri(m_Host.Url), "PlanningConnector.asmx?wsdl")));
+				Assert.Contains("<h2>Schema documents</h2>", page);
+				MatchCollection schemas = Regex.Matches(page, "href=\"(xsd/[^\"]+)\"");
+				Assert.True(schemas.Count > 0);
+				foreach (Match schema in schemas)
+				{
+					// each link answers: WebClient throws on an error status
+					web.DownloadString(new Uri(new Uri(m_Host.Url), schema.Groups[1].Value));
+				}
 			}
 		}
 
 		[Fact]
-		public void RequestsBreakingTheEnvelopeSchemaAreRefused()
+		public void ServiceDescriptionImportsLeadToTheirDocuments()
+		{
+			XmlDocument description = new XmlDocument();
+			description.Load(m_Host.Url + "?wsdl");
+			XmlNodeList imports = description.SelectNodes("//*[local-name()='import']/@location");
+			Assert.Equal(2, imports.Count);
+			foreach (XmlNode import in imports)
+			{
+				Uri location = new Uri(new Uri(m_Host.Url), import.Value);
+				XmlDocument binding = new XmlDocument();
+				binding.Load(location.AbsoluteUri);
+				foreach (XmlNode schema in binding.SelectNodes("//*[local-name()='import']/@schemaLocation"))
+				{
+					new XmlDocument().Load(new Uri(location, schema.Value).AbsoluteUri);
+				}
+			}
+		}
+
+		[Fact]
+		public void RequestsBreakingTheSchemasAreRefused()
 		{
 			SoapClient client = new SoapClient(m_Host.Url);
 			string body = "<soap:Body><GetUniformDatabaseAliases xmlns=\"" + SoapClient.Common + "messagetypes\"/></soap:Body>";
@@ -130,6 +156,7 @@ namespace GALRENO.Tests
 			XmlDocument passed = client.PostEnvelope(SoapClient.Common + "actions/GetUniformDatabaseAliases",
 				"<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">" + body + "</soap:Envelope>");
 			Assert.Equal("UNIFORM", SoapClient.Text(passed, "DatabaseID"));
+			Assert.Contains("invalid child element 'Bogus'", client.FaultString(client.Call("GetCnCodeList", "<Bogus>1</Bogus><ListName>DCSTAT</ListName>")));
 		}
 
 		[Fact]
