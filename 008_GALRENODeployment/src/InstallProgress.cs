@@ -77,6 +77,12 @@ namespace GALRENO.Deployment
 		/// </summary>
 		private void dispMessage(string message)
 		{
+			// The worker goes on after a script error, but the dialog and its log have closed:
+			// its later messages are dropped.
+			if(this.DialogResult == DialogResult.Abort)
+			{
+				return;
+			}
 			// Raised on the worker thread: the form is only touched on its own thread.
 			if(this.InvokeRequired)
 			{
@@ -87,8 +93,16 @@ namespace GALRENO.Deployment
 			this.progressBar1.PerformStep();
 			this.Refresh();
 		}
+		/// <summary>
+		/// After a script error the dialog has already closed with Abort, which is kept, so a
+		/// failed run is never reported as OK.
+		/// </summary>
 		private void WorkComplete(string message)
 		{
+			if(this.DialogResult == DialogResult.Abort)
+			{
+				return;
+			}
 			if(this.InvokeRequired)
 			{
 				this.Invoke(new dbWork.EventMessage(this.WorkComplete), new object[] {message});
@@ -99,25 +113,29 @@ namespace GALRENO.Deployment
 			// and closing the form closes the log.
 			this.logWriter.WriteLine("Installation of database components complete");
 			this.logWriter.Flush();
-			// An Abort set by an earlier script error is kept, so a failed run is never reported
-			// as OK.
-			if(this.DialogResult != System.Windows.Forms.DialogResult.Abort)
-			{
-				this.DialogResult = System.Windows.Forms.DialogResult.OK;
-			}
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.Close();
 		}
 		private void LogMessageHandler(string message, LogLevel level)
 		{
+			if(this.DialogResult == DialogResult.Abort)
+			{
+				return;
+			}
 			this.logWriter.WriteLine(this.DecodeLogLevel(level) + message);
 			this.logWriter.Flush();
 		}
 		/// <summary>
 		/// Abort is set before closing, so InstallDatabaseComponents turns the result into an
-		/// exception. Errors from closing the log or the form are swallowed.
+		/// exception. Errors from closing the log or the form are swallowed. Only the first script
+		/// error closes them; the Abort also makes every handler drop what the worker raises later.
 		/// </summary>
 		private void ScriptErrorHandler(string message)
 		{
+			if(this.DialogResult == DialogResult.Abort)
+			{
+				return;
+			}
 			if(this.InvokeRequired)
 			{
 				this.Invoke(new dbWork.EventMessage(this.ScriptErrorHandler), new object[] {message});

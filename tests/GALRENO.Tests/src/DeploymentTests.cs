@@ -42,6 +42,24 @@ namespace GALRENO.Tests
 		}
 
 		[Fact]
+		public void FailingScriptAbortsTheRunAndTheWorkerGoesOn()
+		{
+			string db = StandInDatabase.Create();
+			// an index of the login table's name fails ConnectorTables.sql
+			StandInDatabase.Execute(db, "create index SCCONNLOGIN on SCCOUNTER (CTRNAME)");
+			DeploymentController controller = new DeploymentController(new OracleConnection(StandInDatabase.ConnectionString(db)));
+			Exception err = Assert.Throws<Exception>(new Action(controller.InstallDatabaseComponents));
+			Assert.Contains("error configuring", err.Message);
+			Assert.Contains("ERROR: Error running ConnectorTables.sql", File.ReadAllText(controller.LogfilePath));
+			// the closed dialog stops neither the worker nor ConnectorCounters.sql after it
+			for (int i = 0; i < 50 && StandInDatabase.Scalar(db, "select CTRVAL from SCCOUNTER where CTRNAME = 'DCCONNECTOR'") == null; i++)
+			{
+				System.Threading.Thread.Sleep(200);
+			}
+			Assert.Equal(0L, StandInDatabase.Scalar(db, "select CTRVAL from SCCOUNTER where CTRNAME = 'DCCONNECTOR'"));
+		}
+
+		[Fact]
 		public void UnsupportedVersionIsAnErrorAndRunsNoScript()
 		{
 			string db = StandInDatabase.Create();
