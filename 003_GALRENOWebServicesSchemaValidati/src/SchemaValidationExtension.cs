@@ -98,12 +98,13 @@ namespace GALRENO.Web.Services.SchemaValidation
 				{
 					XmlTextReader xmlReader;
 					xmlReader = new XmlTextReader(message.Stream);
-					// A resolver with nothing preloaded keeps the reader from fetching external
-					// resources referenced by the message; a null one would also stop the reader
-					// from validating against the schema collection.
-					xmlReader.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver();
+					// A null resolver keeps the reader from fetching external resources referenced
+					// by the message.
+					xmlReader.XmlResolver = null;
 					XmlValidatingReader valXmlReader;
 					valXmlReader = new XmlValidatingReader(xmlReader);
+					// A resolver with nothing preloaded fetches nothing either; a null one would stop
+					// the reader from validating against the schema collection.
 					valXmlReader.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver();
 					valXmlReader.Schemas.Add(m_valExtensionSettings.SchemaCollection);
 					while (valXmlReader.Read());

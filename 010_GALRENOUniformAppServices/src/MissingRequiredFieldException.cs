@@ -8,8 +8,6 @@ namespace GALRENO.UniformAppServices
 	[Serializable]
 	public class MissingRequiredFieldException : UniformException
 	{
-		private string m_FieldName;
-
 		/// <summary>
 		/// Constructor.
 		/// </summary>
@@ -17,15 +15,6 @@ namespace GALRENO.UniformAppServices
 		/// <param name="message"></param>
 		public MissingRequiredFieldException(string fieldName, string message) : base(message)
 		{
-			m_FieldName = fieldName;
-		}
-
-		/// <summary>
-		/// Name of the missing field.
-		/// </summary>
-		public string FieldName
-		{
-			get { return m_FieldName; }
 		}
 	}
 }

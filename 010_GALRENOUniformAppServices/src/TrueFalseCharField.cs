@@ -19,11 +19,11 @@ namespace GALRENO.UniformAppServices
 	[Serializable]
 	public struct TrueFalseCharField
 	{
-		private TrueFalseFieldValue m_Value;
+		private TrueFalseFieldValue m_value;
 
 		private TrueFalseCharField(TrueFalseFieldValue value)
 		{
-			m_Value = value;
+			m_value = value;
 		}
 
 		/// <summary>
@@ -31,8 +31,8 @@ namespace GALRENO.UniformAppServices
 		/// </summary>
 		public TrueFalseFieldValue Value
 		{
-			get { return m_Value; }
-			set { m_Value = value; }
+			get { return m_value; }
+			set { m_value = value; }
 		}
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace GALRENO.UniformAppServices
 		/// <returns></returns>
 		public string ToDbString()
 		{
-			switch (m_Value)
+			switch (m_value)
 			{
 				case TrueFalseFieldValue.True:
 					return "T";
@@ -74,11 +74,11 @@ namespace GALRENO.UniformAppServices
 				string strValue = value.Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 				if ("T" == strValue)
 				{
-					result.m_Value = TrueFalseFieldValue.True;
+					result.m_value = TrueFalseFieldValue.True;
 				}
 				else if ("F" == strValue)
 				{
-					result.m_Value = TrueFalseFieldValue.False;
+					result.m_value = TrueFalseFieldValue.False;
 				}
 			}
 			return result;

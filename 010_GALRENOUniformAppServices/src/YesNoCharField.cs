@@ -26,11 +26,11 @@ namespace GALRENO.UniformAppServices
 		/// </summary>
 		public static readonly YesNoCharField Yes = new YesNoCharField(YesNoFieldValue.Yes);
 
-		private YesNoFieldValue m_Value;
+		private YesNoFieldValue m_value;
 
 		private YesNoCharField(YesNoFieldValue value)
 		{
-			m_Value = value;
+			m_value = value;
 		}
 
 		/// <summary>
@@ -38,8 +38,8 @@ namespace GALRENO.UniformAppServices
 		/// </summary>
 		public YesNoFieldValue Value
 		{
-			get { return m_Value; }
-			set { m_Value = value; }
+			get { return m_value; }
+			set { m_value = value; }
 		}
 
 		/// <summary>
@@ -56,7 +56,7 @@ namespace GALRENO.UniformAppServices
 		/// <returns></returns>
 		public string ToDbString()
 		{
-			switch (m_Value)
+			switch (m_value)
 			{
 				case YesNoFieldValue.Yes:
 					return "Y";
@@ -81,11 +81,11 @@ namespace GALRENO.UniformAppServices
 				string strValue = value.Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 				if ("Y" == strValue)
 				{
-					result.m_Value = YesNoFieldValue.Yes;
+					result.m_value = YesNoFieldValue.Yes;
 				}
 				else if ("N" == strValue)
 				{
-					result.m_Value = YesNoFieldValue.No;
+					result.m_value = YesNoFieldValue.No;
 				}
 			}
 			return result;

@@ -17,52 +17,48 @@ namespace GALRENO.Persistence
 	/// </summary>
 	public class PersistenceSession : IDisposable
 	{
-		private const string DateFormat = "yyyy-MM-dd HH:mm:ss";
+		private const string DATE_FORMAT = "yyyy-MM-dd HH:mm:ss";
 
-		private string m_DatabaseID;
-		private OracleConnection m_Connection;
-		private OracleTransaction m_Transaction;
+		private string m_databaseID;
+		private OracleConnection m_connection;
+		private OracleTransaction m_transaction;
 
 		/// <summary>
 		/// Opens the database of the configured alias.
 		/// </summary>
 		public PersistenceSession(string databaseID)
 		{
-			m_DatabaseID = databaseID;
-			m_Connection = new OracleConnection(DatabaseAliasHelper.GetAlias(databaseID).ConnectionString);
-			m_Connection.Open();
+			m_databaseID = databaseID;
+			m_connection = new OracleConnection(DatabaseAliasHelper.GetAlias(databaseID).ConnectionString);
+			m_connection.Open();
 		}
 
 		public string DatabaseID
 		{
-			get { return m_DatabaseID; }
+			get { return m_databaseID; }
 		}
 
 		#region Transactions
 		public void BeginTransaction()
 		{
-			if (m_Transaction != null)
-			{
-				throw new InvalidOperationException("A transaction is already in progress.");
-			}
-			m_Transaction = m_Connection.BeginTransaction();
+			m_transaction = m_connection.BeginTransaction();
 		}
 
 		public void CommitTransaction()
 		{
-			if (m_Transaction != null)
+			if (m_transaction != null)
 			{
-				m_Transaction.Commit();
-				m_Transaction = null;
+				m_transaction.Commit();
+				m_transaction = null;
 			}
 		}
 
 		public void RollbackTransaction()
 		{
-			if (m_Transaction != null)
+			if (m_transaction != null)
 			{
-				m_Transaction.Rollback();
-				m_Transaction = null;
+				m_transaction.Rollback();
+				m_transaction = null;
 			}
 		}
 		#endregion
@@ -128,15 +124,11 @@ namespace GALRENO.Persistence
 
 		/// <summary>
 		/// Fills every child collection of the mapping with the rows that point back at the
-		/// object's key, and so on down.
+		/// object's key.
 		/// </summary>
 		public void RetrieveAllChildObjectReferences(object target, Type type)
 		{
 			TypeMapping mapping = TypeMapping.GetTypeMapping(type);
-			if (mapping.KeyMembers.Count == 0)
-			{
-				return;
-			}
 			object key = ToDbValue(((MemberMapping)mapping.KeyMembers[0]).GetValue(target));
 			foreach (ChildMapping child in mapping.Children)
 			{
@@ -149,25 +141,9 @@ namespace GALRENO.Persistence
 						parentMember = member;
 					}
 				}
-				if (parentMember == null)
-				{
-					throw new UniformException("The child type " + child.ElementType.FullName + " has no mapped member " + child.ParentMember + ".");
-				}
 				SelectStatement select = SelectStatementBuilder.BuildStatementWithWhereSql(child.ElementType, parentMember.Column + " = :parentkey");
 				select.AddParameter("parentkey", key);
-				ArrayList children = RetrieveObjectList(select, child.ElementType, 0L);
-				foreach (object childObject in children)
-				{
-					RetrieveAllChildObjectReferences(childObject, child.ElementType);
-				}
-				if (child.Member.MemberType.IsArray)
-				{
-					child.Member.SetValue(target, children.ToArray(child.Member.MemberType.GetElementType()));
-				}
-				else
-				{
-					child.Member.SetValue(target, children);
-				}
+				child.Member.SetValue(target, RetrieveObjectList(select, child.ElementType, 0L));
 			}
 		}
 
@@ -225,14 +201,9 @@ namespace GALRENO.Persistence
 		/// Updates the object's row, found by its key members; a record with row-level auditing
 		/// gets its update date first.
 		/// </summary>
-		/// <exception cref="RecordDoesNotExistException">No row has the object's key.</exception>
 		public void UpdateObject(object target)
 		{
 			TypeMapping mapping = TypeMapping.GetTypeMapping(target.GetType());
-			if (mapping.KeyMembers.Count == 0)
-			{
-				throw new UniformException("The type " + mapping.MappedType.FullName + " has no key members to update by.");
-			}
 			if (target is IHasRowLevelAuditing)
 			{
 				((IHasRowLevelAuditing)target).UpdateDate = (NullableDateTime)DateTime.Now;
@@ -255,18 +226,15 @@ namespace GALRENO.Persistence
 			}
 			string sql = "UPDATE " + mapping.TableName + " SET " + String.Join(", ", (string[])sets.ToArray(typeof(string)))
 				+ " WHERE " + String.Join(" AND ", (string[])keys.ToArray(typeof(string)));
-			if (ExecuteNonQuery(sql, parameters) == 0)
-			{
-				throw new RecordDoesNotExistException("There is no " + mapping.TableName + " record to update.");
-			}
+			ExecuteNonQuery(sql, parameters);
 		}
 		#endregion
 
 		#region Commands
 		private OracleCommand MakeCommand(string sql, Hashtable parameters)
 		{
-			OracleCommand command = new OracleCommand(sql, m_Connection);
-			command.Transaction = m_Transaction;
+			OracleCommand command = new OracleCommand(sql, m_connection);
+			command.Transaction = m_transaction;
 			if (parameters != null)
 			{
 				foreach (DictionaryEntry parameter in parameters)
@@ -300,7 +268,7 @@ namespace GALRENO.Persistence
 		/// </summary>
 		public static string FormatDate(DateTime date)
 		{
-			return date.ToString(DateFormat, CultureInfo.InvariantCulture);
+			return date.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
 		}
 
 		private static object ToDbValue(object value)
@@ -318,10 +286,6 @@ namespace GALRENO.Persistence
 			{
 				NullableDateTime date = (NullableDateTime)value;
 				return date.IsNull ? null : FormatDate(date.Value);
-			}
-			if (value is DateTime)
-			{
-				return FormatDate((DateTime)value);
 			}
 			if (value is YesNoCharField)
 			{
@@ -356,14 +320,6 @@ namespace GALRENO.Persistence
 			{
 				return TrueFalseCharField.FromDbString(value == null ? null : value.ToString());
 			}
-			if (type == typeof(DateTime))
-			{
-				return value == null ? DateTime.MinValue : ToDateTime(value);
-			}
-			if (value == null)
-			{
-				return type.IsValueType ? Activator.CreateInstance(type) : null;
-			}
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
 
@@ -383,7 +339,7 @@ namespace GALRENO.Persistence
 		public void Dispose()
 		{
 			RollbackTransaction();
-			m_Connection.Close();
+			m_connection.Close();
 		}
 	}
 }

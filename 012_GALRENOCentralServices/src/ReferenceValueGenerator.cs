@@ -21,8 +21,7 @@ namespace GALRENO.CentralServices
 		/// transaction and laid out by its RefValSyntax. In the syntax "YYYY" gives the 4-digit
 		/// current year, "YY" the 2-digit year, and each run of '#' the counter value padded
 		/// with zeros to the run's length (a longer value is not cut); anything else is copied.
-		/// For example "DC/YY/#####" with value 7 in 2026 gives "DC/26/00007". An empty syntax
-		/// gives the bare counter value.
+		/// For example "DC/YY/#####" with value 7 in 2026 gives "DC/26/00007".
 		/// </summary>
 		/// <param name="session">The session whose transaction the counter is incremented in.</param>
 		/// <param name="counter">The counter and its syntax.</param>
@@ -37,10 +36,6 @@ namespace GALRENO.CentralServices
 		private static string FormatReferenceValue(string syntax, long value, DateTime date)
 		{
 			string digits = value.ToString(CultureInfo.InvariantCulture);
-			if (StringUtils.StringIsNullOrEmpty(syntax))
-			{
-				return digits;
-			}
 			StringBuilder result = new StringBuilder();
 			int i = 0;
 			while (i < syntax.Length)

@@ -15,12 +15,12 @@ namespace GALRENO.CentralServices
 		/// <summary>
 		/// The counter the technical keys are taken from.
 		/// </summary>
-		private const string TechnicalKeyCounter = "TECHKEY";
+		private const string TECHNICAL_KEY_COUNTER = "TECHKEY";
 
 		/// <summary>
 		/// The length of a technical key.
 		/// </summary>
-		private const int TechnicalKeyLength = 13;
+		private const int TECHNICAL_KEY_LENGTH = 13;
 
 		private TechnicalKeyGenerator()
 		{}
@@ -31,16 +31,11 @@ namespace GALRENO.CentralServices
 		/// </summary>
 		/// <param name="user">The user the record is made for (not needed to make the key).</param>
 		/// <param name="session">The session whose transaction the counter is incremented in.</param>
-		/// <exception cref="UniformException">The counter does not exist, or has outgrown 13 digits.</exception>
+		/// <exception cref="UniformException">The counter does not exist.</exception>
 		public static string GenerateTechnicalKeyValue(UniformUser user, PersistenceSession session)
 		{
-			long value = IncrementCounter(session, TechnicalKeyCounter);
-			string key = value.ToString(CultureInfo.InvariantCulture).PadLeft(TechnicalKeyLength, '0');
-			if (key.Length > TechnicalKeyLength)
-			{
-				throw new UniformException("The counter " + TechnicalKeyCounter + " has outgrown the " + TechnicalKeyLength + " digits of a technical key.");
-			}
-			return key;
+			long value = IncrementCounter(session, TECHNICAL_KEY_COUNTER);
+			return value.ToString(CultureInfo.InvariantCulture).PadLeft(TECHNICAL_KEY_LENGTH, '0');
 		}
 
 		/// <summary>

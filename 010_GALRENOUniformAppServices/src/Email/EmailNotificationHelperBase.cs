@@ -12,7 +12,7 @@ namespace GALRENO.UniformAppServices.Email
 		/// <summary>
 		/// The SMTP server used when none is set.
 		/// </summary>
-		public const string DEFAULT_SMTP_SERVER = "127.0.0.1";
+		private const string DEFAULT_SMTP_SERVER = "127.0.0.1";
 
 		private string m_strApplicationName = "";
 		private string m_strSmtpServer = DEFAULT_SMTP_SERVER;
@@ -29,10 +29,6 @@ namespace GALRENO.UniformAppServices.Email
 		/// </summary>
 		public string ApplicationName
 		{
-			get
-			{
-				return m_strApplicationName;
-			}
 			set
 			{
 				m_strApplicationName = value;
@@ -46,10 +42,6 @@ namespace GALRENO.UniformAppServices.Email
 		/// </summary>
 		public string SmtpServer
 		{
-			get
-			{
-				return m_strSmtpServer;
-			}
 			set
 			{
 				m_strSmtpServer = value;

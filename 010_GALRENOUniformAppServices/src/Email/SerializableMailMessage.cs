@@ -12,7 +12,6 @@ namespace GALRENO.UniformAppServices.Email
 	/// &lt;NewApplicationEmailNotification&gt;
 	///		&lt;From&gt;connector@example.org&lt;/From&gt;
 	///		&lt;To&gt;planning@example.org; duty.officer@example.org&lt;/To&gt;
-	///		&lt;Cc&gt;admin@example.org&lt;/Cc&gt;
 	///		&lt;Subject&gt;New planning application&lt;/Subject&gt;
 	/// &lt;/NewApplicationEmailNotification&gt;
 	/// </example>
@@ -30,25 +29,12 @@ namespace GALRENO.UniformAppServices.Email
 		public string To;
 
 		/// <summary>
-		/// Optional: the copy recipients' addresses, separated by semicolons.
-		/// </summary>
-		public string Cc;
-
-		/// <summary>
 		/// The subject line.
 		/// </summary>
 		public string Subject;
 
 		/// <summary>
-		/// Constructor, for XmlSerializer.
-		/// </summary>
-		public SerializableMailMessage()
-		{
-		}
-
-		/// <summary>
-		/// A new message with this sender, these recipients and this subject, and no body. A null
-		/// or empty Cc leaves the message without copy recipients.
+		/// A new message with this sender, these recipients and this subject, and no body.
 		/// </summary>
 		/// <returns></returns>
 		public MailMessage MakeCDOMailMessage()
@@ -56,10 +42,6 @@ namespace GALRENO.UniformAppServices.Email
 			MailMessage mail = new MailMessage();
 			mail.From = From;
 			mail.To = To;
-			if (!StringUtils.StringIsNullOrEmpty(Cc))
-			{
-				mail.Cc = Cc;
-			}
 			mail.Subject = Subject;
 			return mail;
 		}

@@ -9,11 +9,12 @@ namespace GALRENO.UniformAppServices.Xml
 {
 	/// <summary>
 	/// Adds XML Schemas to a schema collection from a string resource of an assembly, from a file,
-	/// or from every *.xsd file of a folder. Schema text is read with no resolver and with DTDs
-	/// prohibited, and nothing outside the schema text itself is ever fetched. An xs:import of a
-	/// namespace already in the collection (such as the SOAP encoding namespace) is resolved from
-	/// the collection, so a schema must be added after the schemas it imports. A schema that
-	/// cannot be read or compiled raises an XmlSchemaException (XmlException for ill-formed text).
+	/// or from every *.xsd file of a folder. Schema text is read with the default reader settings,
+	/// which prohibit DTDs, and nothing outside the schema text itself is ever fetched. An
+	/// xs:import of a namespace already in the collection (such as the SOAP encoding namespace) is
+	/// resolved from the collection, so a schema must be added after the schemas it imports. A
+	/// schema that cannot be read or compiled raises an XmlSchemaException (XmlException for
+	/// ill-formed text).
 	/// </summary>
 	public sealed class SchemaLoader
 	{
@@ -41,12 +42,8 @@ namespace GALRENO.UniformAppServices.Xml
 			Assembly assembly = Assembly.Load(assemblyName);
 			ResourceManager resourceManager = new ResourceManager(resourceBaseName, assembly);
 			string schemaText = resourceManager.GetString(resourceName);
-			if (null == schemaText)
-			{
-				throw new UniformException("The resource " + resourceName + " of " + resourceBaseName + " in assembly " + assemblyName + " holds no schema.");
-			}
 
-			XmlReader xmlReader = XmlReader.Create(new StringReader(schemaText), makeReaderSettings());
+			XmlReader xmlReader = XmlReader.Create(new StringReader(schemaText));
 			try
 			{
 				addSchema(collection, xmlReader);
@@ -89,7 +86,7 @@ namespace GALRENO.UniformAppServices.Xml
 			FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 			try
 			{
-				XmlReader xmlReader = XmlReader.Create(stream, makeReaderSettings());
+				XmlReader xmlReader = XmlReader.Create(stream);
 				try
 				{
 					addSchema(collection, xmlReader);
@@ -103,18 +100,6 @@ namespace GALRENO.UniformAppServices.Xml
 			{
 				stream.Close();
 			}
-		}
-
-		/// <summary>
-		/// Reader settings for schema text: DTDs prohibited and no resolver.
-		/// </summary>
-		/// <returns></returns>
-		private static XmlReaderSettings makeReaderSettings()
-		{
-			XmlReaderSettings settings = new XmlReaderSettings();
-			settings.DtdProcessing = DtdProcessing.Prohibit;
-			settings.XmlResolver = null;
-			return settings;
 		}
 
 		/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using NullableTypes;
-using GALRENO.Persistence.Auditing;
 
 namespace GALRENO.Persistence.Auditing
 {

@@ -20,52 +20,45 @@ namespace GALRENO.Persistence.ORMetadata
 	/// </summary>
 	public class TypeMapping
 	{
-		public const string ResourceName = "ORMapping.xml";
+		public const string RESOURCE_NAME = "ORMapping.xml";
 
-		private static Hashtable m_Mappings = new Hashtable();
-		private static Hashtable m_LoadedAssemblies = new Hashtable();
+		private static Hashtable m_mappings = new Hashtable();
+		private static Hashtable m_loadedAssemblies = new Hashtable();
 
-		private Type m_Type;
-		private string m_TableName;
-		private ArrayList m_Members = new ArrayList();
-		private ArrayList m_KeyMembers = new ArrayList();
-		private ArrayList m_Children = new ArrayList();
-		private ArrayList m_CodeTexts = new ArrayList();
+		private string m_tableName;
+		private ArrayList m_members = new ArrayList();
+		private ArrayList m_keyMembers = new ArrayList();
+		private ArrayList m_children = new ArrayList();
+		private ArrayList m_codeTexts = new ArrayList();
 
 		private TypeMapping(Type type, XmlElement element)
 		{
-			m_Type = type;
-			m_TableName = element.GetAttribute("table");
+			m_tableName = element.GetAttribute("table");
 			foreach (XmlElement child in element.SelectNodes("Member"))
 			{
 				MemberMapping member = new MemberMapping(type, child.GetAttribute("name"), child.GetAttribute("column"));
 				member.Counter = child.GetAttribute("counter");
 				member.Syntax = child.GetAttribute("syntax");
-				m_Members.Add(member);
+				m_members.Add(member);
 				if (child.GetAttribute("key") == "true")
 				{
-					m_KeyMembers.Add(member);
+					m_keyMembers.Add(member);
 				}
 			}
 			foreach (XmlElement child in element.SelectNodes("Child"))
 			{
-				Type elementType = FindType(type.Assembly, child.GetAttribute("type"));
-				m_Children.Add(new ChildMapping(new MemberMapping(type, child.GetAttribute("name"), null), elementType, child.GetAttribute("parentMember")));
+				Type elementType = type.Assembly.GetType(child.GetAttribute("type"));
+				m_children.Add(new ChildMapping(new MemberMapping(type, child.GetAttribute("name"), null), elementType, child.GetAttribute("parentMember")));
 			}
 			foreach (XmlElement child in element.SelectNodes("CodeText"))
 			{
-				m_CodeTexts.Add(new CodeTextMapping(new MemberMapping(type, child.GetAttribute("name"), null), new MemberMapping(type, child.GetAttribute("codeMember"), null), child.GetAttribute("codeList")));
+				m_codeTexts.Add(new CodeTextMapping(new MemberMapping(type, child.GetAttribute("name"), null), new MemberMapping(type, child.GetAttribute("codeMember"), null), child.GetAttribute("codeList")));
 			}
-		}
-
-		public Type MappedType
-		{
-			get { return m_Type; }
 		}
 
 		public string TableName
 		{
-			get { return m_TableName; }
+			get { return m_tableName; }
 		}
 
 		/// <summary>
@@ -73,22 +66,22 @@ namespace GALRENO.Persistence.ORMetadata
 		/// </summary>
 		public ArrayList Members
 		{
-			get { return m_Members; }
+			get { return m_members; }
 		}
 
 		public ArrayList KeyMembers
 		{
-			get { return m_KeyMembers; }
+			get { return m_keyMembers; }
 		}
 
 		public ArrayList Children
 		{
-			get { return m_Children; }
+			get { return m_children; }
 		}
 
 		public ArrayList CodeTexts
 		{
-			get { return m_CodeTexts; }
+			get { return m_codeTexts; }
 		}
 
 		/// <summary>
@@ -96,7 +89,7 @@ namespace GALRENO.Persistence.ORMetadata
 		/// </summary>
 		public MemberMapping FindMemberByColumn(string column)
 		{
-			foreach (MemberMapping member in m_Members)
+			foreach (MemberMapping member in m_members)
 			{
 				if (String.Compare(member.Column, column, true) == 0)
 				{
@@ -112,14 +105,14 @@ namespace GALRENO.Persistence.ORMetadata
 		/// <exception cref="UniformException">The type is not mapped.</exception>
 		public static TypeMapping GetTypeMapping(Type type)
 		{
-			lock (m_Mappings)
+			lock (m_mappings)
 			{
-				if (!m_LoadedAssemblies.Contains(type.Assembly))
+				if (!m_loadedAssemblies.Contains(type.Assembly))
 				{
 					LoadAssemblyMappings(type.Assembly);
-					m_LoadedAssemblies[type.Assembly] = true;
+					m_loadedAssemblies[type.Assembly] = true;
 				}
-				TypeMapping mapping = (TypeMapping)m_Mappings[type];
+				TypeMapping mapping = (TypeMapping)m_mappings[type];
 				if (mapping == null)
 				{
 					throw new UniformException("No persistence mapping exists for the type " + type.FullName + ".");
@@ -130,7 +123,7 @@ namespace GALRENO.Persistence.ORMetadata
 
 		private static void LoadAssemblyMappings(Assembly assembly)
 		{
-			Stream stream = assembly.GetManifestResourceStream(ResourceName);
+			Stream stream = assembly.GetManifestResourceStream(RESOURCE_NAME);
 			if (stream == null)
 			{
 				return;
@@ -142,19 +135,9 @@ namespace GALRENO.Persistence.ORMetadata
 			}
 			foreach (XmlElement element in document.DocumentElement.SelectNodes("Type"))
 			{
-				Type type = FindType(assembly, element.GetAttribute("name"));
-				m_Mappings[type] = new TypeMapping(type, element);
+				Type type = assembly.GetType(element.GetAttribute("name"));
+				m_mappings[type] = new TypeMapping(type, element);
 			}
-		}
-
-		private static Type FindType(Assembly assembly, string name)
-		{
-			Type type = assembly.GetType(name);
-			if (type == null)
-			{
-				type = Type.GetType(name, true);
-			}
-			return type;
 		}
 	}
 
@@ -164,22 +147,22 @@ namespace GALRENO.Persistence.ORMetadata
 	/// </summary>
 	public class MemberMapping
 	{
-		private string m_Name;
-		private string m_Column;
-		private string m_Counter = "";
-		private string m_Syntax = "";
-		private FieldInfo m_Field;
-		private PropertyInfo m_Property;
+		private string m_name;
+		private string m_column;
+		private string m_counter = "";
+		private string m_syntax = "";
+		private FieldInfo m_field;
+		private PropertyInfo m_property;
 
 		public MemberMapping(Type type, string name, string column)
 		{
-			m_Name = name;
-			m_Column = column;
-			m_Field = type.GetField(name, BindingFlags.Public | BindingFlags.Instance);
-			if (m_Field == null)
+			m_name = name;
+			m_column = column;
+			m_field = type.GetField(name, BindingFlags.Public | BindingFlags.Instance);
+			if (m_field == null)
 			{
-				m_Property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-				if (m_Property == null)
+				m_property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+				if (m_property == null)
 				{
 					throw new UniformException("The mapped member " + type.FullName + "." + name + " does not exist.");
 				}
@@ -188,45 +171,45 @@ namespace GALRENO.Persistence.ORMetadata
 
 		public string Name
 		{
-			get { return m_Name; }
+			get { return m_name; }
 		}
 
 		public string Column
 		{
-			get { return m_Column; }
+			get { return m_column; }
 		}
 
 		public string Counter
 		{
-			get { return m_Counter; }
-			set { m_Counter = value; }
+			get { return m_counter; }
+			set { m_counter = value; }
 		}
 
 		public string Syntax
 		{
-			get { return m_Syntax; }
-			set { m_Syntax = value; }
+			get { return m_syntax; }
+			set { m_syntax = value; }
 		}
 
 		public Type MemberType
 		{
-			get { return m_Field != null ? m_Field.FieldType : m_Property.PropertyType; }
+			get { return m_field != null ? m_field.FieldType : m_property.PropertyType; }
 		}
 
 		public object GetValue(object target)
 		{
-			return m_Field != null ? m_Field.GetValue(target) : m_Property.GetValue(target, null);
+			return m_field != null ? m_field.GetValue(target) : m_property.GetValue(target, null);
 		}
 
 		public void SetValue(object target, object value)
 		{
-			if (m_Field != null)
+			if (m_field != null)
 			{
-				m_Field.SetValue(target, value);
+				m_field.SetValue(target, value);
 			}
 			else
 			{
-				m_Property.SetValue(target, value, null);
+				m_property.SetValue(target, value, null);
 			}
 		}
 	}
@@ -237,30 +220,30 @@ namespace GALRENO.Persistence.ORMetadata
 	/// </summary>
 	public class ChildMapping
 	{
-		private MemberMapping m_Member;
-		private Type m_ElementType;
-		private string m_ParentMember;
+		private MemberMapping m_member;
+		private Type m_elementType;
+		private string m_parentMember;
 
 		public ChildMapping(MemberMapping member, Type elementType, string parentMember)
 		{
-			m_Member = member;
-			m_ElementType = elementType;
-			m_ParentMember = parentMember;
+			m_member = member;
+			m_elementType = elementType;
+			m_parentMember = parentMember;
 		}
 
 		public MemberMapping Member
 		{
-			get { return m_Member; }
+			get { return m_member; }
 		}
 
 		public Type ElementType
 		{
-			get { return m_ElementType; }
+			get { return m_elementType; }
 		}
 
 		public string ParentMember
 		{
-			get { return m_ParentMember; }
+			get { return m_parentMember; }
 		}
 	}
 
@@ -269,30 +252,30 @@ namespace GALRENO.Persistence.ORMetadata
 	/// </summary>
 	public class CodeTextMapping
 	{
-		private MemberMapping m_Member;
-		private MemberMapping m_CodeMember;
-		private string m_CodeList;
+		private MemberMapping m_member;
+		private MemberMapping m_codeMember;
+		private string m_codeList;
 
 		public CodeTextMapping(MemberMapping member, MemberMapping codeMember, string codeList)
 		{
-			m_Member = member;
-			m_CodeMember = codeMember;
-			m_CodeList = codeList;
+			m_member = member;
+			m_codeMember = codeMember;
+			m_codeList = codeList;
 		}
 
 		public MemberMapping Member
 		{
-			get { return m_Member; }
+			get { return m_member; }
 		}
 
 		public MemberMapping CodeMember
 		{
-			get { return m_CodeMember; }
+			get { return m_codeMember; }
 		}
 
 		public string CodeList
 		{
-			get { return m_CodeList; }
+			get { return m_codeList; }
 		}
 	}
 }

@@ -9,13 +9,13 @@ namespace GALRENO.Persistence.QueryObjects
 	/// </summary>
 	public class SelectStatement
 	{
-		private string m_Sql;
-		private Hashtable m_Parameters = new Hashtable();
-		private bool m_UseSelectDistinct;
+		private string m_sql;
+		private Hashtable m_parameters = new Hashtable();
+		private bool m_useSelectDistinct;
 
 		public SelectStatement(string sql)
 		{
-			m_Sql = sql;
+			m_sql = sql;
 		}
 
 		/// <summary>
@@ -23,8 +23,7 @@ namespace GALRENO.Persistence.QueryObjects
 		/// </summary>
 		public bool UseSelectDistinct
 		{
-			get { return m_UseSelectDistinct; }
-			set { m_UseSelectDistinct = value; }
+			set { m_useSelectDistinct = value; }
 		}
 
 		/// <summary>
@@ -32,12 +31,12 @@ namespace GALRENO.Persistence.QueryObjects
 		/// </summary>
 		public Hashtable Parameters
 		{
-			get { return m_Parameters; }
+			get { return m_parameters; }
 		}
 
 		public void AddParameter(string name, object value)
 		{
-			m_Parameters[name] = value;
+			m_parameters[name] = value;
 		}
 
 		/// <summary>
@@ -47,8 +46,8 @@ namespace GALRENO.Persistence.QueryObjects
 		{
 			get
 			{
-				string sql = m_Sql.TrimStart();
-				if (m_UseSelectDistinct && sql.ToUpper().StartsWith("SELECT ") && !sql.ToUpper().StartsWith("SELECT DISTINCT "))
+				string sql = m_sql.TrimStart();
+				if (m_useSelectDistinct && sql.ToUpper().StartsWith("SELECT "))
 				{
 					sql = "SELECT DISTINCT " + sql.Substring(7);
 				}
@@ -67,11 +66,11 @@ namespace GALRENO.Persistence.QueryObjects
 	/// </summary>
 	public class OrderBys
 	{
-		private ArrayList m_Items = new ArrayList();
+		private ArrayList m_items = new ArrayList();
 
 		public void AppendOrderBy(string column, ORMetadata.OrderByDirection direction)
 		{
-			m_Items.Add(column + (direction == ORMetadata.OrderByDirection.Descending ? " DESC" : " ASC"));
+			m_items.Add(column + (direction == ORMetadata.OrderByDirection.Descending ? " DESC" : " ASC"));
 		}
 
 		/// <summary>
@@ -79,11 +78,11 @@ namespace GALRENO.Persistence.QueryObjects
 		/// </summary>
 		public string ToSql()
 		{
-			if (m_Items.Count == 0)
+			if (m_items.Count == 0)
 			{
 				return "";
 			}
-			return " ORDER BY " + String.Join(", ", (string[])m_Items.ToArray(typeof(string)));
+			return " ORDER BY " + String.Join(", ", (string[])m_items.ToArray(typeof(string)));
 		}
 	}
 
@@ -106,12 +105,7 @@ namespace GALRENO.Persistence.QueryObjects
 			{
 				columns[i] = ((ORMetadata.MemberMapping)mapping.Members[i]).Column;
 			}
-			string sql = "SELECT " + String.Join(", ", columns) + " FROM " + mapping.TableName;
-			if (whereSql != null && whereSql.Trim() != "")
-			{
-				sql += " WHERE " + whereSql;
-			}
-			return new SelectStatement(sql);
+			return new SelectStatement("SELECT " + String.Join(", ", columns) + " FROM " + mapping.TableName + " WHERE " + whereSql);
 		}
 
 		/// <summary>

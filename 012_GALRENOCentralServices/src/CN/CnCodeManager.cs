@@ -85,10 +85,7 @@ namespace GALRENO.CentralServices.CN
 			{
 				whereSql += " AND CATEGORY = :category";
 			}
-			if (orderBys != null)
-			{
-				whereSql += orderBys.ToSql();
-			}
+			whereSql += orderBys.ToSql();
 			SelectStatement select = SelectStatementBuilder.BuildStatementWithWhereSql(typeof(CnCode), whereSql);
 			select.AddParameter("codename", listName);
 			if (category != null)

@@ -25,10 +25,6 @@ namespace GALRENO.CentralServices.CN
 		public static MatchedValueSet GetMatchedValueSet(PersistenceSession session, string group, string matchValue)
 		{
 			MatchedValueSet valueSet = new MatchedValueSet();
-			if (matchValue == null)
-			{
-				return valueSet;
-			}
 			OrderBys orderBys = new OrderBys();
 			orderBys.AppendOrderBy("ROWNO", OrderByDirection.Ascending);
 			orderBys.AppendOrderBy("VALNO", OrderByDirection.Ascending);

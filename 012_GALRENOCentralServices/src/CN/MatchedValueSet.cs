@@ -14,7 +14,7 @@ namespace GALRENO.CentralServices.CN
 		/// <summary>
 		/// One ArrayList per row, of DictionaryEntry items (name, value).
 		/// </summary>
-		private ArrayList m_Rows = new ArrayList();
+		private ArrayList m_rows = new ArrayList();
 
 		internal MatchedValueSet()
 		{
@@ -25,7 +25,7 @@ namespace GALRENO.CentralServices.CN
 		/// </summary>
 		public int RepeatCount
 		{
-			get { return m_Rows.Count; }
+			get { return m_rows.Count; }
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace GALRENO.CentralServices.CN
 		/// </summary>
 		internal void AddRow()
 		{
-			m_Rows.Add(new ArrayList());
+			m_rows.Add(new ArrayList());
 		}
 
 		/// <summary>
@@ -78,16 +78,16 @@ namespace GALRENO.CentralServices.CN
 		/// </summary>
 		internal void AddValue(string name, string value)
 		{
-			((ArrayList)m_Rows[m_Rows.Count - 1]).Add(new DictionaryEntry(name, value));
+			((ArrayList)m_rows[m_rows.Count - 1]).Add(new DictionaryEntry(name, value));
 		}
 
 		private ArrayList GetRow(int row)
 		{
-			if (row < 0 || row >= m_Rows.Count)
+			if (row < 0 || row >= m_rows.Count)
 			{
 				return null;
 			}
-			return (ArrayList)m_Rows[row];
+			return (ArrayList)m_rows[row];
 		}
 	}
 }

@@ -16,12 +16,12 @@ namespace NullableTypes
 		public static readonly NullableDateTime Null = new NullableDateTime();
 
 		private bool m_bHasValue;
-		private DateTime m_Value;
+		private DateTime m_value;
 
 		private NullableDateTime(DateTime value)
 		{
 			m_bHasValue = true;
-			m_Value = value;
+			m_value = value;
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace NullableTypes
 				{
 					throw new InvalidOperationException("The NullableDateTime is null and has no value.");
 				}
-				return m_Value;
+				return m_value;
 			}
 		}
 
@@ -64,7 +64,7 @@ namespace NullableTypes
 			{
 				return "";
 			}
-			return m_Value.ToString(CultureInfo.CurrentCulture);
+			return m_value.ToString(CultureInfo.CurrentCulture);
 		}
 	}
 }

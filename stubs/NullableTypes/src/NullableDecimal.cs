@@ -16,12 +16,12 @@ namespace NullableTypes
 		public static readonly NullableDecimal Null = new NullableDecimal();
 
 		private bool m_bHasValue;
-		private decimal m_Value;
+		private decimal m_value;
 
 		private NullableDecimal(decimal value)
 		{
 			m_bHasValue = true;
-			m_Value = value;
+			m_value = value;
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace NullableTypes
 				{
 					throw new InvalidOperationException("The NullableDecimal is null and has no value.");
 				}
-				return m_Value;
+				return m_value;
 			}
 		}
 
@@ -64,7 +64,7 @@ namespace NullableTypes
 			{
 				return Null;
 			}
-			return new NullableDecimal(x.m_Value + y.m_Value);
+			return new NullableDecimal(x.m_value + y.m_value);
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace NullableTypes
 			{
 				return "";
 			}
-			return m_Value.ToString(CultureInfo.CurrentCulture);
+			return m_value.ToString(CultureInfo.CurrentCulture);
 		}
 	}
 }

@@ -5,12 +5,12 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OracleClient
 {
-	public sealed class OracleCommand : IDisposable
+	public sealed class OracleCommand
 	{
-		private string m_CommandText;
-		private OracleConnection m_Connection;
-		private OracleTransaction m_Transaction;
-		private OracleParameterCollection m_Parameters = new OracleParameterCollection();
+		private string m_commandText;
+		private OracleConnection m_connection;
+		private OracleTransaction m_transaction;
+		private OracleParameterCollection m_parameters = new OracleParameterCollection();
 
 		public OracleCommand()
 		{
@@ -18,31 +18,29 @@ namespace System.Data.OracleClient
 
 		public OracleCommand(string commandText, OracleConnection connection)
 		{
-			m_CommandText = commandText;
-			m_Connection = connection;
+			m_commandText = commandText;
+			m_connection = connection;
 		}
 
 		public string CommandText
 		{
-			get { return m_CommandText; }
-			set { m_CommandText = value; }
+			set { m_commandText = value; }
 		}
 
 		public OracleConnection Connection
 		{
-			get { return m_Connection; }
-			set { m_Connection = value; }
+			get { return m_connection; }
+			set { m_connection = value; }
 		}
 
 		public OracleTransaction Transaction
 		{
-			get { return m_Transaction; }
-			set { m_Transaction = value; }
+			set { m_transaction = value; }
 		}
 
 		public OracleParameterCollection Parameters
 		{
-			get { return m_Parameters; }
+			get { return m_parameters; }
 		}
 
 		public int ExecuteNonQuery()
@@ -68,24 +66,20 @@ namespace System.Data.OracleClient
 
 		private SqliteCommand MakeSqliteCommand()
 		{
-			if (m_Connection == null || m_Connection.State != ConnectionState.Open)
+			if (m_connection == null || m_connection.State != ConnectionState.Open)
 			{
 				throw new InvalidOperationException("The connection is not open");
 			}
-			SqliteCommand command = new SqliteCommand(m_CommandText, m_Connection.SqliteConnection);
-			if (m_Transaction != null)
+			SqliteCommand command = new SqliteCommand(m_commandText, m_connection.SqliteConnection);
+			if (m_transaction != null)
 			{
-				command.Transaction = m_Transaction.SqliteTransaction;
+				command.Transaction = m_transaction.SqliteTransaction;
 			}
-			foreach (OracleParameter parameter in m_Parameters)
+			foreach (OracleParameter parameter in m_parameters)
 			{
 				command.Parameters.Add(new SqliteParameter(":" + parameter.ParameterName.TrimStart(':'), parameter.Value));
 			}
 			return command;
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 }

@@ -11,10 +11,10 @@ namespace System.Data.OracleClient
 	/// A connection to the database file named by "data source". Opening a file that does not
 	/// exist fails, as an unknown instance would.
 	/// </summary>
-	public sealed class OracleConnection : IDisposable
+	public sealed class OracleConnection
 	{
-		private string m_ConnectionString = "";
-		private SqliteConnection m_SqliteConnection;
+		private string m_connectionString = "";
+		private SqliteConnection m_sqliteConnection;
 
 		public OracleConnection()
 		{
@@ -27,24 +27,23 @@ namespace System.Data.OracleClient
 
 		public string ConnectionString
 		{
-			get { return m_ConnectionString; }
-			set { m_ConnectionString = value; }
+			set { m_connectionString = value; }
 		}
 
 		public ConnectionState State
 		{
-			get { return m_SqliteConnection == null ? ConnectionState.Closed : m_SqliteConnection.State; }
+			get { return m_sqliteConnection == null ? ConnectionState.Closed : m_sqliteConnection.State; }
 		}
 
 		internal SqliteConnection SqliteConnection
 		{
-			get { return m_SqliteConnection; }
+			get { return m_sqliteConnection; }
 		}
 
 		public void Open()
 		{
 			string dataSource = null;
-			foreach (string part in m_ConnectionString.Split(';'))
+			foreach (string part in m_connectionString.Split(';'))
 			{
 				int equals = part.IndexOf('=');
 				if (equals > 0 && part.Substring(0, equals).Trim().ToLower() == "data source")
@@ -59,75 +58,58 @@ namespace System.Data.OracleClient
 			SqliteConnectionStringBuilder builder = new SqliteConnectionStringBuilder();
 			builder.DataSource = dataSource;
 			builder.FailIfMissing = true;
-			m_SqliteConnection = new SqliteConnection(builder.ToString());
+			m_sqliteConnection = new SqliteConnection(builder.ToString());
 			try
 			{
-				m_SqliteConnection.Open();
+				m_sqliteConnection.Open();
 			}
 			catch (Exception err)
 			{
-				m_SqliteConnection = null;
+				m_sqliteConnection = null;
 				throw new OracleException("ORA-12154: could not open " + dataSource + ": " + err.Message);
 			}
 		}
 
 		public OracleTransaction BeginTransaction()
 		{
-			return new OracleTransaction(this, m_SqliteConnection.BeginTransaction());
+			return new OracleTransaction(m_sqliteConnection.BeginTransaction());
 		}
 
 		public void Close()
 		{
-			if (m_SqliteConnection != null)
+			if (m_sqliteConnection != null)
 			{
-				m_SqliteConnection.Close();
-				m_SqliteConnection = null;
+				m_sqliteConnection.Close();
+				m_sqliteConnection = null;
 			}
-		}
-
-		public void Dispose()
-		{
-			Close();
 		}
 	}
 
 	/// <summary>
 	/// A transaction on the connection's database file.
 	/// </summary>
-	public sealed class OracleTransaction : IDisposable
+	public sealed class OracleTransaction
 	{
-		private OracleConnection m_Connection;
-		private SqliteTransaction m_SqliteTransaction;
+		private SqliteTransaction m_sqliteTransaction;
 
-		internal OracleTransaction(OracleConnection connection, SqliteTransaction transaction)
+		internal OracleTransaction(SqliteTransaction transaction)
 		{
-			m_Connection = connection;
-			m_SqliteTransaction = transaction;
-		}
-
-		public OracleConnection Connection
-		{
-			get { return m_Connection; }
+			m_sqliteTransaction = transaction;
 		}
 
 		internal SqliteTransaction SqliteTransaction
 		{
-			get { return m_SqliteTransaction; }
+			get { return m_sqliteTransaction; }
 		}
 
 		public void Commit()
 		{
-			m_SqliteTransaction.Commit();
+			m_sqliteTransaction.Commit();
 		}
 
 		public void Rollback()
 		{
-			m_SqliteTransaction.Rollback();
-		}
-
-		public void Dispose()
-		{
-			m_SqliteTransaction.Dispose();
+			m_sqliteTransaction.Rollback();
 		}
 	}
 

@@ -6,50 +6,50 @@ namespace System.Data.OracleClient
 {
 	public sealed class OracleDataReader : IDisposable
 	{
-		private SqliteDataReader m_Reader;
+		private SqliteDataReader m_reader;
 
 		internal OracleDataReader(SqliteDataReader reader)
 		{
-			m_Reader = reader;
+			m_reader = reader;
 		}
 
 		public bool Read()
 		{
-			return m_Reader.Read();
+			return m_reader.Read();
 		}
 
 		public int FieldCount
 		{
-			get { return m_Reader.FieldCount; }
+			get { return m_reader.FieldCount; }
 		}
 
 		public string GetName(int i)
 		{
-			return m_Reader.GetName(i);
+			return m_reader.GetName(i);
 		}
 
 		public object GetValue(int i)
 		{
-			return m_Reader.GetValue(i);
+			return m_reader.GetValue(i);
 		}
 
 		public bool IsDBNull(int i)
 		{
-			return m_Reader.IsDBNull(i);
+			return m_reader.IsDBNull(i);
 		}
 
 		public OracleString GetOracleString(int i)
 		{
-			if (m_Reader.IsDBNull(i))
+			if (m_reader.IsDBNull(i))
 			{
 				return OracleString.Null;
 			}
-			return new OracleString(Convert.ToString(m_Reader.GetValue(i)));
+			return new OracleString(Convert.ToString(m_reader.GetValue(i)));
 		}
 
 		public void Close()
 		{
-			m_Reader.Close();
+			m_reader.Close();
 		}
 
 		public void Dispose()
@@ -65,33 +65,16 @@ namespace System.Data.OracleClient
 	{
 		public static readonly OracleString Null = new OracleString();
 
-		private string m_Value;
+		private string m_value;
 
 		public OracleString(string value)
 		{
-			m_Value = value;
-		}
-
-		public bool IsNull
-		{
-			get { return m_Value == null; }
-		}
-
-		public string Value
-		{
-			get
-			{
-				if (m_Value == null)
-				{
-					throw new InvalidOperationException("The value is Null");
-				}
-				return m_Value;
-			}
+			m_value = value;
 		}
 
 		public override string ToString()
 		{
-			return m_Value == null ? "Null" : m_Value;
+			return m_value == null ? "Null" : m_value;
 		}
 	}
 }

@@ -6,49 +6,39 @@ namespace System.Data.OracleClient
 {
 	public enum OracleType
 	{
-		Char,
-		DateTime,
-		Number,
 		VarChar
 	}
 
 	public sealed class OracleParameter
 	{
-		private string m_ParameterName;
-		private OracleType m_OracleType;
-		private object m_Value;
+		private string m_parameterName;
+		private object m_value;
 
 		public OracleParameter(string parameterName, OracleType oracleType)
 		{
-			m_ParameterName = parameterName;
-			m_OracleType = oracleType;
+			m_parameterName = parameterName;
 		}
 
 		public string ParameterName
 		{
-			get { return m_ParameterName; }
-		}
-
-		public OracleType OracleType
-		{
-			get { return m_OracleType; }
+			get { return m_parameterName; }
 		}
 
 		public object Value
 		{
-			get { return m_Value; }
-			set { m_Value = value; }
+			get { return m_value; }
+			set { m_value = value; }
 		}
 	}
 
 	public sealed class OracleParameterCollection : IEnumerable
 	{
-		private ArrayList m_Parameters = new ArrayList();
+		private ArrayList m_parameters = new ArrayList();
 
 		public OracleParameter Add(string parameterName, OracleType oracleType)
 		{
 			OracleParameter parameter = new OracleParameter(parameterName, oracleType);
-			m_Parameters.Add(parameter);
+			m_parameters.Add(parameter);
 			return parameter;
 		}
 
@@ -59,14 +49,9 @@ namespace System.Data.OracleClient
 			return parameter;
 		}
 
-		public int Count
-		{
-			get { return m_Parameters.Count; }
-		}
-
 		public IEnumerator GetEnumerator()
 		{
-			return m_Parameters.GetEnumerator();
+			return m_parameters.GetEnumerator();
 		}
 	}
 }

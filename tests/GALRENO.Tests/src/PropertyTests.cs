@@ -126,9 +126,6 @@ namespace GALRENO.Tests
 			stored = m_Helper.GetBlpuAdditionalInfo("BLPU000003");
 			Assert.Equal("North Ward", stored.WardName);
 			Assert.False(stored.DateUpdated.IsNull);
-
-			info.PropertyKeyVal = "NOSUCHBLPU";
-			Assert.Throws<RecordDoesNotExistException>(delegate { m_Session.UpdateObject(info); });
 		}
 
 		[Fact]

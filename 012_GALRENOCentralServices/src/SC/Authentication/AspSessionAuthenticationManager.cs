@@ -11,7 +11,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 	/// </summary>
 	public class AspSessionAuthenticationManager : UniformAuthenticationManager
 	{
-		private const string CredentialsSessionKey = "UFWEB_UserCredentials";
+		private const string CREDENTIALS_SESSION_KEY = "UFWEB_UserCredentials";
 
 		/// <summary>
 		/// Constructor. Reads nothing: see LoadCredentialsFromHttpContext.
@@ -27,7 +27,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 		public void LoadCredentialsFromHttpContext()
 		{
 			HttpSessionState session = CurrentSession;
-			base.SetCurrentCredentials(session == null ? null : session[CredentialsSessionKey] as AuthenticationCredentials);
+			base.SetCurrentCredentials(session == null ? null : session[CREDENTIALS_SESSION_KEY] as AuthenticationCredentials);
 		}
 
 		/// <summary>
@@ -56,11 +56,11 @@ namespace GALRENO.CentralServices.SC.Authentication
 			}
 			if (credentials == null)
 			{
-				session.Remove(CredentialsSessionKey);
+				session.Remove(CREDENTIALS_SESSION_KEY);
 			}
 			else
 			{
-				session[CredentialsSessionKey] = credentials;
+				session[CREDENTIALS_SESSION_KEY] = credentials;
 			}
 		}
 

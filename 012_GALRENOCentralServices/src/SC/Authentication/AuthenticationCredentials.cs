@@ -9,9 +9,9 @@ namespace GALRENO.CentralServices.SC.Authentication
 	[Serializable]
 	public class AuthenticationCredentials
 	{
-		private string m_DatabaseID;
-		private UniformUser m_CurrentUniformUser;
-		private string m_LoginContextID;
+		private string m_databaseID;
+		private UniformUser m_currentUniformUser;
+		private string m_loginContextID;
 
 		/// <summary>
 		/// Constructor.
@@ -20,18 +20,18 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// <param name="user">The logged-on user.</param>
 		public AuthenticationCredentials(string databaseID, UniformUser user)
 		{
-			m_DatabaseID = databaseID;
-			m_CurrentUniformUser = user;
+			m_databaseID = databaseID;
+			m_currentUniformUser = user;
 		}
 
 		public string DatabaseID
 		{
-			get { return m_DatabaseID; }
+			get { return m_databaseID; }
 		}
 
 		public UniformUser CurrentUniformUser
 		{
-			get { return m_CurrentUniformUser; }
+			get { return m_currentUniformUser; }
 		}
 
 		/// <summary>
@@ -40,8 +40,8 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// </summary>
 		public string LoginContextID
 		{
-			get { return m_LoginContextID; }
-			set { m_LoginContextID = value; }
+			get { return m_loginContextID; }
+			set { m_loginContextID = value; }
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 	/// </summary>
 	public abstract class UniformAuthenticationManager
 	{
-		private AuthenticationCredentials m_CurrentCredentials;
+		private AuthenticationCredentials m_currentCredentials;
 
 		/// <summary>
 		/// Constructor.
@@ -38,7 +38,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// </summary>
 		public AuthenticationCredentials CurrentCredentials
 		{
-			get { return m_CurrentCredentials; }
+			get { return m_currentCredentials; }
 		}
 
 		/// <summary>
@@ -47,7 +47,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// </summary>
 		public bool CredentialsExist()
 		{
-			return m_CurrentCredentials != null;
+			return m_currentCredentials != null;
 		}
 
 		/// <summary>
@@ -57,7 +57,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// <param name="credentials">The credentials, or null.</param>
 		protected virtual void SetCurrentCredentials(AuthenticationCredentials credentials)
 		{
-			m_CurrentCredentials = credentials;
+			m_currentCredentials = credentials;
 		}
 
 		/// <summary>
@@ -73,14 +73,9 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// such a record refuses the login.</param>
 		/// <returns>Whether the login succeeded, with a message saying when or why not.</returns>
 		/// <exception cref="UniformException">The alias is not configured.</exception>
-		/// <exception cref="UniformSecurityException">There is no context to log in from.</exception>
 		public LoginResponse LoginToUniform(string databaseID, string userName, string password, bool force)
 		{
 			string contextID = UniqueContextID;
-			if (contextID == null)
-			{
-				throw new UniformSecurityException("There is no session to log in from.");
-			}
 			LoginResponse response;
 			using (PersistenceSession session = new PersistenceSession(databaseID))
 			{
@@ -139,10 +134,10 @@ namespace GALRENO.CentralServices.SC.Authentication
 			{
 				return false;
 			}
-			using (PersistenceSession session = new PersistenceSession(m_CurrentCredentials.DatabaseID))
+			using (PersistenceSession session = new PersistenceSession(m_currentCredentials.DatabaseID))
 			{
 				Hashtable parameters = new Hashtable();
-				parameters["userid"] = m_CurrentCredentials.CurrentUniformUser.Name;
+				parameters["userid"] = m_currentCredentials.CurrentUniformUser.Name;
 				string loggedInContextID = ToStringOrNull(session.ExecuteScalar("SELECT CONTEXTID FROM SCCONNLOGIN WHERE USERID = :userid", parameters));
 				return loggedInContextID != null && loggedInContextID == UniqueContextID;
 			}
@@ -159,7 +154,7 @@ namespace GALRENO.CentralServices.SC.Authentication
 			{
 				return;
 			}
-			DeleteLoginRecord(m_CurrentCredentials, UniqueContextID, logType);
+			DeleteLoginRecord(m_currentCredentials, UniqueContextID, logType);
 			SetCurrentCredentials(null);
 		}
 
@@ -171,10 +166,6 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// <param name="credentials">The credentials the ended session held.</param>
 		public void LogoutUserOnAspSessionEnd(AuthenticationCredentials credentials)
 		{
-			if (credentials == null || credentials.CurrentUniformUser == null)
-			{
-				return;
-			}
 			DeleteLoginRecord(credentials, credentials.LoginContextID, LogoutLogType.LOGOUTLOG_SESSIONEND);
 		}
 

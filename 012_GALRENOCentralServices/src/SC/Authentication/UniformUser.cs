@@ -10,16 +10,9 @@ namespace GALRENO.CentralServices.SC.Authentication
 	[Serializable]
 	public class UniformUser
 	{
-		private string m_Name;
-		private string m_Password;
-		private string m_OfficerCode;
-
-		/// <summary>
-		/// Constructor.
-		/// </summary>
-		public UniformUser()
-		{
-		}
+		private string m_name;
+		private string m_password;
+		private string m_officerCode;
 
 		/// <summary>
 		/// Constructor.
@@ -29,27 +22,24 @@ namespace GALRENO.CentralServices.SC.Authentication
 		/// <param name="officerCode"></param>
 		public UniformUser(string name, string password, string officerCode)
 		{
-			m_Name = name;
-			m_Password = password;
-			m_OfficerCode = officerCode;
+			m_name = name;
+			m_password = password;
+			m_officerCode = officerCode;
 		}
 
 		public string Name
 		{
-			get { return m_Name; }
-			set { m_Name = value; }
+			get { return m_name; }
 		}
 
 		public string Password
 		{
-			get { return m_Password; }
-			set { m_Password = value; }
+			get { return m_password; }
 		}
 
 		public string OfficerCode
 		{
-			get { return m_OfficerCode; }
-			set { m_OfficerCode = value; }
+			get { return m_officerCode; }
 		}
 	}
 }
