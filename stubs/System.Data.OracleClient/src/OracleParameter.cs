@@ -14,7 +14,7 @@ namespace System.Data.OracleClient
 		private string m_parameterName;
 		private object m_value;
 
-		public OracleParameter(string parameterName, OracleType oracleType)
+		internal OracleParameter(string parameterName)
 		{
 			m_parameterName = parameterName;
 		}
@@ -37,7 +37,7 @@ namespace System.Data.OracleClient
 
 		public OracleParameter Add(string parameterName, OracleType oracleType)
 		{
-			OracleParameter parameter = new OracleParameter(parameterName, oracleType);
+			OracleParameter parameter = new OracleParameter(parameterName);
 			m_parameters.Add(parameter);
 			return parameter;
 		}
