@@ -303,6 +303,11 @@ namespace GALRENO.Modules.DC
 
 				//		Create the consultation records
 				generateConsultees(dcApp, arrDcConstraints);
+				// The flag that a consultation sets comes after the insert above: it is saved here.
+				if (dcApp.PerformanceIndicatorFlag == "X")
+				{
+					m_session.UpdateObject(dcApp);
+				}
 
 				// A contact failure is rethrown as UniformException, and the catch below still
 				// rolls back the whole application.
@@ -694,9 +699,9 @@ namespace GALRENO.Modules.DC
 				//	values from the matched value set (if there is one)...
 				if (dcConsultation.LetterCode == null || dcConsultation.TimePeriod == null)
 				{
-					// Missing values fall back first to the consultee's own defaults, then, for
-					// the time period only, to the application type default. The extra lookups
-					// happen only when a value is still null.
+					// Missing values fall back first to the consultee's own defaults, then the
+					// letter to STDCN and the time period to the application type default. The
+					// extra lookups happen only when a value is still null.
 					MatchedValueSet matchedValueSet = GALRENO.CentralServices.CN.InitialValuesGenerator.GetMatchedValueSet(
 						m_session, "DCCONLETT", dcConsultation.ConsulteeCode);
 
@@ -709,7 +714,7 @@ namespace GALRENO.Modules.DC
 						}
 						else
 						{
-							letter = "STDCN";
+							dcConsultation.LetterCode = "STDCN";
 						}
 					}
 					if (dcConsultation.TimePeriod == null)

@@ -70,7 +70,7 @@ namespace GALRENO.Tests
 
 			string key = Create(app, Payment(100m));
 
-			Assert.Equal(1L, Count("select count(*) from DCAPPL where KEYVAL = '" + key + "' and DCSTAT = 'REC' and BLPUKEYVAL = 'BLPU000001' and PARISH = 'P01' and DATEAPRECV is not null and RECVOFFICER = 'OFF1'"));
+			Assert.Equal(1L, Count("select count(*) from DCAPPL where KEYVAL = '" + key + "' and DCSTAT = 'REC' and BLPUKEYVAL = 'BLPU000001' and PARISH = 'P01' and PERFINDFLAG = 'X' and DATEAPRECV is not null and RECVOFFICER = 'OFF1'"));
 			Assert.Equal("WEB/" + DateTime.Now.Year + "/0001", StandInDatabase.Scalar(m_Database, "select REFVAL from DCAPPL where KEYVAL = '" + key + "'"));
 			Assert.Equal(1L, Count("select count(*) from XPAMTDUE where LINKKEYVAL = '" + key + "' and BALANCE = 362"));
 			Assert.Equal(1L, Count("select count(*) from XPAMTRECV where AMOUNTRECEIVED = 100"));
@@ -92,7 +92,7 @@ namespace GALRENO.Tests
 			string key = Create(NewApplication("HOU", null, "Land off Mill Lane"), null);
 
 			Assert.True(key.Length <= 13);
-			Assert.Equal(1L, Count("select count(*) from DCAPPL where KEYVAL = '" + key + "' and UPRN is null and BLPUKEYVAL is null"));
+			Assert.Equal(1L, Count("select count(*) from DCAPPL where KEYVAL = '" + key + "' and UPRN is null and BLPUKEYVAL is null and PERFINDFLAG is null"));
 			Assert.Equal(0L, Count("select count(*) from DCCONSTRNT"));
 			Assert.Equal(0L, Count("select count(*) from DCEIA"));
 			Assert.Equal(0L, Count("select count(*) from CNDIARY"));
@@ -147,6 +147,11 @@ namespace GALRENO.Tests
 			// no letter or time in DCCONSULT: the consultee's DCCONLETT letter, then DCAPPL_DEF's Time
 			Assert.Equal("CONLET3|35D", StandInDatabase.Scalar(m_Database, "select LETTCODE || '|' || TIMEPERIOD from DCCONSULT where DCKEYVAL = '" + key + "' and CONSULTEE = 'PARISHC'"));
 			Assert.Equal("NL1|ACK1", StandInDatabase.Scalar(m_Database, "select NEILETT || '|' || ACKLETT from DCAPPL where KEYVAL = '" + key + "'"));
+
+			// no letter in the consultee's defaults either: the standard letter STDCN
+			StandInDatabase.Execute(m_Database, "delete from CNINITVAL where IVGROUP = 'DCCONLETT' and MATCHVAL = 'PARISHC'");
+			key = Create(NewApplication("FUL", null, "Land off Mill Lane"), null);
+			Assert.Equal("STDCN|35D", StandInDatabase.Scalar(m_Database, "select LETTCODE || '|' || TIMEPERIOD from DCCONSULT where DCKEYVAL = '" + key + "' and CONSULTEE = 'PARISHC'"));
 		}
 
 		[Fact]
