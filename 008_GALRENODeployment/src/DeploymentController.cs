@@ -46,6 +46,7 @@ namespace GALRENO.Deployment
 					mDbConnection = new OracleConnection();
 					mDbConnection.ConnectionString = "user id=" + dbConn.DbUsername + ";data source=" + dbConn.DbInstance + ";password=" + dbConn.DbPassword;
 				}
+				dbConn.Dispose();
 			}
 
 			// The log path is recomputed here, so the file name carries the date of the install
@@ -62,6 +63,7 @@ namespace GALRENO.Deployment
 				instProgressDialog.Dispose();
 				throw new Exception("Configuration of the UNI-from database was cancelled");
 			}
+			instProgressDialog.Dispose();
 		}
 
 		private string CreateLogFilePath()
@@ -93,21 +95,23 @@ namespace GALRENO.Deployment
 		private void ReadInstallationConfig()
 		{
 			XmlSerializer serializer = new XmlSerializer(typeof(InstallationConfig));
-			StreamReader fileReader = new StreamReader(this.InstallationPath + "InstallationConfig.xml");
-			XmlReaderSettings readerSettings = new XmlReaderSettings();
-			// DTDs are prohibited and no resolver is set, so the config file cannot pull in
-			// external entities.
-			readerSettings.DtdProcessing = DtdProcessing.Prohibit;
-			readerSettings.XmlResolver = null;
-			XmlReader xmlReader = XmlReader.Create(fileReader, readerSettings);
-			InstallationConfig installConfig =(InstallationConfig)serializer.Deserialize(xmlReader);
-			if(installConfig!=null)
+			using(StreamReader fileReader = new StreamReader(this.InstallationPath + "InstallationConfig.xml"))
 			{
-				this.mInstallationConfig = installConfig;
-			}
-			else
-			{
-				throw new Exception("Failed to load configuration");
+				XmlReaderSettings readerSettings = new XmlReaderSettings();
+				// DTDs are prohibited and no resolver is set, so the config file cannot pull in
+				// external entities.
+				readerSettings.DtdProcessing = DtdProcessing.Prohibit;
+				readerSettings.XmlResolver = null;
+				XmlReader xmlReader = XmlReader.Create(fileReader, readerSettings);
+				InstallationConfig installConfig =(InstallationConfig)serializer.Deserialize(xmlReader);
+				if(installConfig!=null)
+				{
+					this.mInstallationConfig = installConfig;
+				}
+				else
+				{
+					throw new Exception("Failed to load configuration");
+				}
 			}
 		}
 	}

@@ -77,9 +77,9 @@ namespace GALRENO.Deployment
 		/// </summary>
 		private void dispMessage(string message)
 		{
-			// The worker goes on after a script error, but the dialog and its log have closed:
-			// its later messages are dropped.
-			if(this.DialogResult == DialogResult.Abort)
+			// The worker goes on after a script error, and ends after Cancel, but the dialog and
+			// its log have closed: its later messages are dropped.
+			if(this.DialogResult != DialogResult.None)
 			{
 				return;
 			}
@@ -94,12 +94,12 @@ namespace GALRENO.Deployment
 			this.Refresh();
 		}
 		/// <summary>
-		/// After a script error the dialog has already closed with Abort, which is kept, so a
-		/// failed run is never reported as OK.
+		/// After a script error or Cancel the dialog has already closed with Abort or Cancel,
+		/// which is kept, so a failed run is never reported as OK.
 		/// </summary>
 		private void WorkComplete(string message)
 		{
-			if(this.DialogResult == DialogResult.Abort)
+			if(this.DialogResult != DialogResult.None)
 			{
 				return;
 			}
@@ -118,7 +118,7 @@ namespace GALRENO.Deployment
 		}
 		private void LogMessageHandler(string message, LogLevel level)
 		{
-			if(this.DialogResult == DialogResult.Abort)
+			if(this.DialogResult != DialogResult.None)
 			{
 				return;
 			}
@@ -128,11 +128,12 @@ namespace GALRENO.Deployment
 		/// <summary>
 		/// Abort is set before closing, so InstallDatabaseComponents turns the result into an
 		/// exception. Errors from closing the log or the form are swallowed. Only the first script
-		/// error closes them; the Abort also makes every handler drop what the worker raises later.
+		/// error closes them; the Abort, as Cancel does, makes every handler drop what the worker
+		/// raises later.
 		/// </summary>
 		private void ScriptErrorHandler(string message)
 		{
-			if(this.DialogResult == DialogResult.Abort)
+			if(this.DialogResult != DialogResult.None)
 			{
 				return;
 			}
@@ -168,8 +169,9 @@ namespace GALRENO.Deployment
 
 		public void PerformInstallation()
 		{
-			// The maximum is the action count, so Actions must not be null here.
-			this.progressBar1.Maximum = mInstallConfig.Actions.Length;
+			// One step for the version check and two for each action, so Actions must not be
+			// null here.
+			this.progressBar1.Maximum = mInstallConfig.Actions.Length * 2 + 1;
 			this.progressBar1.Value = 0;
 			this.progressBar1.Step = 1;
 			worker = new dbWork(mDbConnection, mInstallConfig, mInstallationPath);
@@ -265,10 +267,10 @@ namespace GALRENO.Deployment
 
 		private void CancelButton_Click(object sender, System.EventArgs e)
 		{
-			// Cancel pauses the worker instead of ending it, then returns Cancel, which the caller
-			// turns into an exception.
-			this.workerThread.Suspend();
+			// Cancel ends the worker, then returns Cancel, which the caller turns into an exception.
+			// The result is set first, so the handlers drop what the ending worker still raises.
 			this.DialogResult = DialogResult.Cancel;
+			this.workerThread.Abort();
 			this.Close();
 		}
 

@@ -35,9 +35,11 @@ namespace GALRENO.Deployment
 				{
 					uniCommand.Connection.Open();
 				}
-				OracleDataReader reader = uniCommand.ExecuteReader();
-				reader.Read();
-				return reader.GetOracleString(0).ToString();
+				using(OracleDataReader reader = uniCommand.ExecuteReader())
+				{
+					reader.Read();
+					return reader.GetOracleString(0).ToString();
+				}
 			}
 			catch(Exception err)
 			{
@@ -59,13 +61,15 @@ namespace GALRENO.Deployment
 				{
 					moduleCommand.Connection.Open();
 				}
-				OracleDataReader reader = moduleCommand.ExecuteReader();
-				reader.Read();
-				if(reader.GetOracleString(0).ToString() == "1") 
+				using(OracleDataReader reader = moduleCommand.ExecuteReader())
 				{
-					return true;
+					reader.Read();
+					if(reader.GetOracleString(0).ToString() == "1") 
+					{
+						return true;
+					}
+					return false;
 				}
-				return false;
 			}
 			catch(Exception err)
 			{

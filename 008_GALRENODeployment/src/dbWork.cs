@@ -3,6 +3,7 @@ using System.IO;
 using System.Data.OracleClient;
 using System.Windows.Forms;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace GALRENO.Deployment
 {
@@ -88,14 +89,15 @@ namespace GALRENO.Deployment
 		}
 
 		/// <summary>
-		/// This is a substring match. A supported id "4.1" accepts a reported "4.1.2" and also
-		/// "14.1". An empty supported list always returns false.
+		/// A supported id matches the reported version or its leading parts: "4.1" accepts a
+		/// reported "4.1" and "4.1.2", not "14.1" or "4.12". An empty supported list always
+		/// returns false.
 		/// </summary>
 		private bool SupportUniformVersionFound(string uniVersion)
 		{
 			foreach(UniformVersion version in mInstallConfig.SupportedVersions)
 			{
-				if(uniVersion.IndexOf(version.VersionIdString)>-1)
+				if((uniVersion + ".").StartsWith(version.VersionIdString + "."))
 				{
 					return true;
 				}
@@ -105,7 +107,7 @@ namespace GALRENO.Deployment
 
 		/// <summary>
 		/// Loads the companion assembly from the installation folder and reads the manifest
-		/// resource named by ScriptName. Any line that contains "rem" anywhere is dropped.
+		/// resource named by ScriptName. Remark lines are dropped.
 		/// </summary>
 		private string ExtractSQLFile(string AssemblyFileName, DatabaseAction action)
 		{
@@ -128,7 +130,8 @@ namespace GALRENO.Deployment
 					{
 						line = reader.ReadLine() + " ";
 					}
-					if(line.IndexOf("rem") == -1)
+					// A remark line (REM or REMARK, in any case, as its first word) is dropped.
+					if(!Regex.IsMatch(line, @"^\s*rem(ark)?(\s|$)", RegexOptions.IgnoreCase))
 					{
 						// View scripts lose every ';' and '/' because they run as a single
 						// command. Package and data scripts keep them.

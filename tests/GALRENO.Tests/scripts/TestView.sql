@@ -1,4 +1,4 @@
 CREATE VIEW V_LICENCE AS
-this line is dropped, as every line holding rem is
+rem a remark line is dropped
 SELECT SUBSYS FROM SCMLICENCE;
 /

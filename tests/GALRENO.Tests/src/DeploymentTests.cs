@@ -136,9 +136,9 @@ namespace GALRENO.Tests
 		}
 
 		/// <summary>
-		/// Runs dbWork on the test's own thread, with the scripts embedded in this assembly.
+		/// A configuration of the scripts embedded in this assembly.
 		/// </summary>
-		private void Run(string db, string supportedVersion, params DatabaseAction[] actions)
+		private static InstallationConfig Config(string supportedVersion, params DatabaseAction[] actions)
 		{
 			InstallationConfig config = new InstallationConfig();
 			config.ProductName = "Test";
@@ -147,7 +147,40 @@ namespace GALRENO.Tests
 			config.SupportedVersions = new UniformVersion[] {version};
 			config.ContainingAssembly = "GALRENO.Tests.dll";
 			config.Actions = actions;
-			dbWork worker = new dbWork(new OracleConnection(StandInDatabase.ConnectionString(db)), config, InstallationPath);
+			return config;
+		}
+
+		[Fact]
+		public void CancelEndsTheWorkerAndItsRun()
+		{
+			string db = StandInDatabase.Create();
+			InstallProgress dialog = new InstallProgress(new OracleConnection(StandInDatabase.ConnectionString(db)),
+				Config("7.2", Action("TestSlow.sql", ActionType.DataCreation, ModuleMode.Any), Action("TestData.sql", ActionType.DataCreation, ModuleMode.Any)),
+				InstallationPath, Path.GetTempFileName());
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate(object sender, EventArgs e)
+			{
+				if (dialog.Controls["groupBox2"].Text == "Running TestSlow.sql")
+				{
+					timer.Stop();
+					((Button)dialog.Controls["CancelButton"]).PerformClick();
+				}
+			};
+			timer.Start();
+			Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+			timer.Dispose();
+			System.Threading.Thread worker = (System.Threading.Thread)typeof(InstallProgress).GetField("workerThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+			Assert.True(worker.Join(30000));
+			Assert.Null(StandInDatabase.Scalar(db, "select CTRVAL from SCCOUNTER where CTRNAME = 'FIRST'"));
+		}
+
+		/// <summary>
+		/// Runs dbWork on the test's own thread, with the scripts embedded in this assembly.
+		/// </summary>
+		private void Run(string db, string supportedVersion, params DatabaseAction[] actions)
+		{
+			dbWork worker = new dbWork(new OracleConnection(StandInDatabase.ConnectionString(db)), Config(supportedVersion, actions), InstallationPath);
 			worker.LogMessageEvent += delegate(string message, LogLevel level) { m_Log.Add(level + " " + message); };
 			worker.ProgressMessage += delegate(string message) {};
 			worker.ScriptError += delegate(string message) { m_Errors.Add(message); };
@@ -156,14 +189,14 @@ namespace GALRENO.Tests
 		}
 
 		[Fact]
-		public void SupportedVersionMatchesAsASubstring()
+		public void SupportedVersionMatchesTheLeadingPartsOfTheReportedOne()
 		{
 			string db = StandInDatabase.Create();
-			StandInDatabase.Execute(db, "update SCSITEINFO set VERSID = '17.2.1'");
 			Run(db, "7.2");
 			Assert.Equal("Database components installed", m_Completed);
 			m_Completed = null;
-			Run(db, "7.3");
+			StandInDatabase.Execute(db, "update SCSITEINFO set VERSID = '17.2.1'");
+			Run(db, "7.2");
 			Assert.Null(m_Completed);
 			Assert.Equal("Invalid uniform version found: 17.2.1", m_Errors[0]);
 		}
@@ -200,8 +233,9 @@ namespace GALRENO.Tests
 			Assert.Empty(m_Errors);
 			Assert.Equal(2L, StandInDatabase.Scalar(db, "select count(*) from V_LICENCE"));
 			Assert.Equal(0L, StandInDatabase.Scalar(db, "select count(*) from T_TWO"));
-			// DML splits on ';': both complete statements run, the text after the last ';' does not
-			Assert.Equal(3L, StandInDatabase.Scalar(db, "select sum(CTRVAL) from SCCOUNTER where CTRNAME in ('FIRST', 'SECOND', 'AFTERLAST')"));
+			// DML splits on ';': both complete statements run, the REM line and the text after the
+			// last ';' do not
+			Assert.Equal(3L, StandInDatabase.Scalar(db, "select sum(CTRVAL) from SCCOUNTER where CTRNAME in ('FIRST', 'PREMISES', 'AFTERLAST')"));
 		}
 
 		[Fact]
