@@ -31,8 +31,14 @@ namespace GALRENO.Deployment
 				// a loaded configuration.
 				StartInstallation();
 			}
-			catch(Exception)
+			catch(Exception e)
 			{
+				// Only a failed BuildConnection leaves the connection null; a failed
+				// ReadConfiguration has printed its own error.
+				if(mDbConnection == null)
+				{
+					Console.WriteLine(e.Message + "There was an error configuring the database");
+				}
 			}
 		}
 
@@ -63,16 +69,18 @@ namespace GALRENO.Deployment
 				XmlSerializer serializer =  new XmlSerializer( typeof(InstallationConfig) );
 				// The relative path resolves against the current working directory, not the
 				// executable's folder.
-				StreamReader reader = new StreamReader( "InstallationConfig.xml" );				
-				InstallationConfig config = (InstallationConfig)serializer.Deserialize( reader );
+				using(StreamReader reader = new StreamReader( "InstallationConfig.xml" ))
+				{
+					InstallationConfig config = (InstallationConfig)serializer.Deserialize( reader );
 
-				if(config != null)
-				{
-					mInstallationConfig = config;
-				}
-				else
-				{
-					throw new Exception("Failed to load configuration");
+					if(config != null)
+					{
+						mInstallationConfig = config;
+					}
+					else
+					{
+						throw new Exception("Failed to load configuration");
+					}
 				}
 			}
 			catch
