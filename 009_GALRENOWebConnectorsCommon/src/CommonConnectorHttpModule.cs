@@ -74,12 +74,15 @@ namespace GALRENO.Web.Connectors.Common
 		
 		public void OnSessionEnd(object o, System.EventArgs ea)
 		{
+			// A session end has no request context: the ending session is the application's own
+			// Session, as Global.asax's Session_End reads it. A sender that is not the
+			// application ends with no logout call.
 			HttpApplication webapp = o as System.Web.HttpApplication;
-			if((webapp.Context != null) && (webapp.Context.Session != null))
+			if((webapp != null) && (webapp.Session != null))
 			{
 				// Logout happens only for sessions that hold AuthenticationCredentials under
 				// "UFWEB_UserCredentials". Other sessions end with no logout call.
-				AuthenticationCredentials credentials = webapp.Context.Session["UFWEB_UserCredentials"] as AuthenticationCredentials;
+				AuthenticationCredentials credentials = webapp.Session["UFWEB_UserCredentials"] as AuthenticationCredentials;
 				if(credentials != null)
 				{
 					AspSessionAuthenticationManager asp = new AspSessionAuthenticationManager();
