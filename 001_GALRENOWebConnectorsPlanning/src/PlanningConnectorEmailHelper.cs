@@ -20,9 +20,10 @@ namespace GALRENO.Web.Connectors.Planning
 
         public PlanningConnectorEmailHelper()
         {
-            // Building the helper fails with UniformException when no configuration is available.
+            // Building the helper fails with UniformException when no configuration, or no
+            // EmailNotificationConfiguration in it, is available.
             PlanningConnectorConfiguration planningConfig = (PlanningConnectorConfiguration)HttpApplicationConfigurationStore.GetConnectorConfiguration();
-            if (planningConfig == null)
+            if (planningConfig == null || planningConfig.EmailNotificationConfiguration == null)
             {
                 throw new UniformException("EmailNotificationHelper could not retrieve configuration settings for this connector.");
             }

@@ -380,13 +380,15 @@ namespace GALRENO.Web.Connectors.Planning
                     break;
                 case ItemChoiceType.AlternativeReference:
                     // Only the first match is used when several applications share the alternative
-                    // reference; the rest are ignored.
-                    dcApp = manager.GetDcApplicationsByAlternativeReference(id.Item)[0];
+                    // reference; the rest are ignored, and none leaves dcApp null.
+                    DcApplication[] byAlternativeReference = manager.GetDcApplicationsByAlternativeReference(id.Item);
+                    dcApp = (byAlternativeReference.Length > 0) ? byAlternativeReference[0] : null;
                     break;
                 case ItemChoiceType.ApplicantOrAgentReference:
                     // As with the alternative reference, only the first application returned for
                     // the agent or applicant reference is used.
-                    dcApp = manager.GetDcApplicationsByAgentOrApplicantReference(id.Item)[0];
+                    DcApplication[] byAgentOrApplicantReference = manager.GetDcApplicationsByAgentOrApplicantReference(id.Item);
+                    dcApp = (byAgentOrApplicantReference.Length > 0) ? byAgentOrApplicantReference[0] : null;
                     break;
             }
             return dcApp;
