@@ -63,18 +63,11 @@ namespace GALRENO.Web.Connectors.Planning
         public object Create(object parent, object configContext, System.Xml.XmlNode section)
         {
 
-            PlanningConnectorConfiguration config = new PlanningConnectorConfiguration();
-
-            // Pull out the Type of the object we're serializing
-            Type t = typeof(PlanningConnectorConfiguration);
-
             // Setup the elements of the XML that we want to generate
-            XmlSerializer xSer = new XmlSerializer(t);
+            XmlSerializer xSer = new XmlSerializer(typeof(PlanningConnectorConfiguration));
 
-            // Go get the data from the config file
-            config = (PlanningConnectorConfiguration) xSer.Deserialize(new XmlNodeReader(section));       
-            // Give it back...
-            return config;
+            // Go get the data from the config file and give it back
+            return (PlanningConnectorConfiguration) xSer.Deserialize(new XmlNodeReader(section));
 
         }
        

@@ -50,7 +50,7 @@ namespace GALRENO.Web.Connectors.Planning
                 if (m_notificationSettings.NewApplicationEmailNotification != null)
                 {
                     MailMessage mail = m_notificationSettings.NewApplicationEmailNotification.MakeCDOMailMessage();
-                    string newMessageBody = "A new UNI-form Planning Application has been created by the UNI-form Planning Connector web service.\n\n"; ;
+                    string newMessageBody = "A new UNI-form Planning Application has been created by the UNI-form Planning Connector web service.\n\n";
                     newMessageBody += "Application Reference Value: " + newDcApp.ReferenceValue + "\n";
                     newMessageBody += "Application Proposal: " + newDcApp.Proposal + "\n";
                     newMessageBody += "Address: " + StringUtils.NormalizeString(newDcApp.Address) + "\n";

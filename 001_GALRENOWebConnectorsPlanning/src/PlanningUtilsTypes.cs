@@ -106,29 +106,29 @@ namespace GALRENO.Web.Connectors.Planning
 			// value of 5 with the flag true stores 5.
 			if(this.EmploymentDetails.NumberOfNewJobsSpecified)
 			{
-				newDcApp.NumberOfNewJobs = (NullableTypes.NullableDecimal) this.EmploymentDetails.NumberOfNewJobs;
+				newDcApp.NumberOfNewJobs = this.EmploymentDetails.NumberOfNewJobs;
 			}
 			if(this.EmploymentDetails.TotalNumberOfJobsSpecified)
 			{
-				newDcApp.TotalNumberOfJobs = (NullableTypes.NullableDecimal) this.EmploymentDetails.TotalNumberOfJobs;
+				newDcApp.TotalNumberOfJobs = this.EmploymentDetails.TotalNumberOfJobs;
 			}
 
 			if(this.FloorspaceDetails.NetGainFloorspaceSpecified)
 			{
-				newDcApp.NetGainFloorspace = (NullableTypes.NullableDecimal) this.FloorspaceDetails.NetGainFloorspace;
+				newDcApp.NetGainFloorspace = this.FloorspaceDetails.NetGainFloorspace;
 			}
 			if(this.FloorspaceDetails.NewFloorspaceSpecified)
 			{
-				newDcApp.NewFloorspace = (NullableTypes.NullableDecimal) this.FloorspaceDetails.NewFloorspace;
+				newDcApp.NewFloorspace = this.FloorspaceDetails.NewFloorspace;
 			}
 
 			if(this.LandUse.AreaOfMainLandUseSpecified)
 			{
-				newDcApp.AreaOfMainLandUse = (NullableTypes.NullableDecimal) this.LandUse.AreaOfMainLandUse;
+				newDcApp.AreaOfMainLandUse = this.LandUse.AreaOfMainLandUse;
 			}
 			if(this.LandUse.AreaOfPropertySpecified)
 			{
-				newDcApp.AreaOfProperty = (NullableTypes.NullableDecimal) this.LandUse.AreaOfProperty;
+				newDcApp.AreaOfProperty = this.LandUse.AreaOfProperty;
 			}
 			newDcApp.ExistingMainLandUse = this.LandUse.ExistingMainLandUse;
 			newDcApp.ProposedMainLandUse = this.LandUse.ProposedMainLandUse;
@@ -138,19 +138,19 @@ namespace GALRENO.Web.Connectors.Planning
 
 			if(this.ParkingProvision.ExistingCarParkingSpacesSpecified)
 			{
-				newDcApp.ExistingCarParkingSpaces = (NullableTypes.NullableDecimal) this.ParkingProvision.ExistingCarParkingSpaces;
+				newDcApp.ExistingCarParkingSpaces = this.ParkingProvision.ExistingCarParkingSpaces;
 			}
 			if(this.ParkingProvision.ExistingHgvParkingSpacesSpecified)
 			{
-				newDcApp.ExistingHgvParkingSpaces = (NullableTypes.NullableDecimal) this.ParkingProvision.ExistingHgvParkingSpaces;
+				newDcApp.ExistingHgvParkingSpaces = this.ParkingProvision.ExistingHgvParkingSpaces;
 			}
 			if(this.ParkingProvision.ProposedCarParkingSpacesSpecified)
 			{
-				newDcApp.ProposedCarParkingSpaces = (NullableTypes.NullableDecimal) this.ParkingProvision.ProposedCarParkingSpaces;
+				newDcApp.ProposedCarParkingSpaces = this.ParkingProvision.ProposedCarParkingSpaces;
 			}
 			if(this.ParkingProvision.ProposedHgvParkingSpacesSpecified)
 			{
-				newDcApp.ProposedHgvParkingSpaces = (NullableTypes.NullableDecimal) this.ParkingProvision.ProposedHgvParkingSpaces;
+				newDcApp.ProposedHgvParkingSpaces = this.ParkingProvision.ProposedHgvParkingSpaces;
 			}
 
 			newDcApp.Proposal = this.Proposal;
@@ -167,42 +167,42 @@ namespace GALRENO.Web.Connectors.Planning
 
 			if(this.ResidentialDetails.NumberOfHabitableRoomsSpecified)
 			{
-				newDcApp.NumberOfHabitableRooms = (NullableTypes.NullableDecimal) this.ResidentialDetails.NumberOfHabitableRooms;
+				newDcApp.NumberOfHabitableRooms = this.ResidentialDetails.NumberOfHabitableRooms;
 			}
 			if(this.ResidentialDetails.NumberOfHousesDemolishedSpecified)
 			{
-				newDcApp.NumberOfHousesDemolished = (NullableTypes.NullableDecimal) this.ResidentialDetails.NumberOfHousesDemolished;
+				newDcApp.NumberOfHousesDemolished = this.ResidentialDetails.NumberOfHousesDemolished;
 			}
 			if(this.ResidentialDetails.NumberOfNewBungalowsSpecified)
 			{
-				newDcApp.NumberOfNewBungalows = (NullableTypes.NullableDecimal) this.ResidentialDetails.NumberOfNewBungalows;
+				newDcApp.NumberOfNewBungalows = this.ResidentialDetails.NumberOfNewBungalows;
 			}
 			if(this.ResidentialDetails.NumberOfNewFlatsSpecified)
 			{
-				newDcApp.NumberOfNewFlats = (NullableTypes.NullableDecimal) this.ResidentialDetails.NumberOfNewFlats;
+				newDcApp.NumberOfNewFlats = this.ResidentialDetails.NumberOfNewFlats;
 			}
 			if(this.ResidentialDetails.NumberOfNewHousesSpecified)
 			{
-				newDcApp.NumberOfNewHouses = (NullableTypes.NullableDecimal) this.ResidentialDetails.NumberOfNewHouses;
+				newDcApp.NumberOfNewHouses = this.ResidentialDetails.NumberOfNewHouses;
 			}
 			if(this.ResidentialDetails.NumberOfNewShelteredSpecified)
 			{
-				newDcApp.NumberOfNewSheltered = (NullableTypes.NullableDecimal) this.ResidentialDetails.NumberOfNewSheltered;
+				newDcApp.NumberOfNewSheltered = this.ResidentialDetails.NumberOfNewSheltered;
 			}
 			if(this.ResidentialDetails.SiteAreaMetresSquaredSpecified)
 			{
-				newDcApp.SiteAreaMetresSquared = (NullableTypes.NullableDecimal) this.ResidentialDetails.SiteAreaMetresSquared;
+				newDcApp.SiteAreaMetresSquared = this.ResidentialDetails.SiteAreaMetresSquared;
 			}
 			if(this.ResidentialDetails.UnitsOfAffordableHousingSpecified)
 			{
-				newDcApp.UnitsOfAffordableHousing = (NullableTypes.NullableDecimal) this.ResidentialDetails.UnitsOfAffordableHousing;
+				newDcApp.UnitsOfAffordableHousing = this.ResidentialDetails.UnitsOfAffordableHousing;
 			}
 
 			// Only the amount is taken in. The payment reference is only written out, from
 			// CentralPaymentsReference.
 			if(this.ApplicationFee.FeeAmountSpecified)
 			{
-				newDcApp.FeeAmount = (NullableTypes.NullableDecimal) this.ApplicationFee.FeeAmount;
+				newDcApp.FeeAmount = this.ApplicationFee.FeeAmount;
 			}
 
 			return(newDcApp);

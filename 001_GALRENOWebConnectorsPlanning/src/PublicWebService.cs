@@ -12,7 +12,6 @@ using GALRENO.Modules.DC;
 using GALRENO.Modules.XP;
 using GALRENO.Web.Connectors.Common;
 using GALRENO.CentralServices.CN;
-using GALRENO.CentralServices.SC.Authentication;
 
 namespace GALRENO.Web.Connectors.Planning
 {
@@ -61,9 +60,7 @@ namespace GALRENO.Web.Connectors.Planning
                 // error.
                 requireLoginForWebMethod();
                 DcApplication dcApp;
-                // The cast requires the session auth manager to be a UniformAuthenticationManager;
-                // any other type throws InvalidCastException, which the catch logs.
-                using (DcManager man = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials))
+                using (DcManager man = new DcManager(m_sessionAuthManager.CurrentCredentials))
                 {
                     man.ScreenName = m_scCONNECTOR_SCREENNAME;
                     dcApp = man.GetDcApplicationByReferenceValue(strRefVal);
@@ -103,7 +100,7 @@ namespace GALRENO.Web.Connectors.Planning
             {
                 requireLoginForWebMethod();
                 DcApplication[] dcApps;
-                using (DcManager man = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials)) 
+                using (DcManager man = new DcManager(m_sessionAuthManager.CurrentCredentials)) 
                 {
                     man.ScreenName = m_scCONNECTOR_SCREENNAME;
                     dcApps = man.GetDcApplicationsByAlternativeReference(strAltRef);
@@ -114,8 +111,7 @@ namespace GALRENO.Web.Connectors.Planning
                 DcApplicationType[] xmlWrappedDcApps = new DcApplicationType[dcApps.Length];
                 for (int intAppCnt = 0; intAppCnt < dcApps.Length; intAppCnt++) 
                 {
-                    DcApplicationType xmlWrappedDcApp = makeXmlWrapperFromDcApp(dcApps[intAppCnt]);
-                    xmlWrappedDcApps[intAppCnt] = xmlWrappedDcApp;
+                    xmlWrappedDcApps[intAppCnt] = makeXmlWrapperFromDcApp(dcApps[intAppCnt]);
                 }
                 
                 return xmlWrappedDcApps;
@@ -147,7 +143,7 @@ namespace GALRENO.Web.Connectors.Planning
             {
                 requireLoginForWebMethod();
                 DcApplication dcApp;
-                using (DcManager man = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials)) 
+                using (DcManager man = new DcManager(m_sessionAuthManager.CurrentCredentials)) 
                 {
                     man.ScreenName = m_scCONNECTOR_SCREENNAME;
                     dcApp = man.GetDcApplicationByTechnicalKey(strKeyVal);
@@ -181,7 +177,7 @@ namespace GALRENO.Web.Connectors.Planning
             {
 				requireLoginForWebMethod();
                 CnCodeNameValuePair retCode;
-                using (DcManager man = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials)) 
+                using (DcManager man = new DcManager(m_sessionAuthManager.CurrentCredentials)) 
                 {
                     man.ScreenName = m_scCONNECTOR_SCREENNAME;
                     // The status comes back from the manager as a code/name pair and is returned
@@ -232,7 +228,7 @@ namespace GALRENO.Web.Connectors.Planning
                 // details fail to convert therefore never reaches CreateDcApplication.
                 AmountsReceived payment = dcSubmittedApp.ApplicationFee.PaymentDetails.MakePaymentDomainObject();
                  
-                using (DcManager man = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials))
+                using (DcManager man = new DcManager(m_sessionAuthManager.CurrentCredentials))
                 {
                     man.ScreenName = m_scCONNECTOR_SCREENNAME;
                     man.CreateDcApplication(dcApp, payment);
@@ -285,7 +281,7 @@ namespace GALRENO.Web.Connectors.Planning
 			{
 				requireLoginForWebMethod();
 				string strNewNbrTechKey = "";
-                using (DcManager man = new DcManager(((UniformAuthenticationManager)m_sessionAuthManager).CurrentCredentials))
+                using (DcManager man = new DcManager(m_sessionAuthManager.CurrentCredentials))
                 {
                     man.ScreenName = m_scCONNECTOR_SCREENNAME;
                     // The lookup and the add share one manager, so both run under the same
