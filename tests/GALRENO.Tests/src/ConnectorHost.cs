@@ -21,7 +21,7 @@ namespace GALRENO.Tests
 		public const string Log = StateFolder + "/connector.log";
 
 		private static string Top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
-		private string m_Script = Path.Combine(Top, "001_GALRENOWebConnectorsPlanning/host/connector.sh");
+		private string m_Script = Path.Combine(Top, "GALRENO.Web.Connectors.Planning/host/connector.sh");
 		private string m_Web = Path.Combine(Path.GetTempPath(), "planning-connector-tests-web");
 		private string m_Url;
 		private Process m_Smtp;
@@ -32,7 +32,7 @@ namespace GALRENO.Tests
 			Run("stop", 0);
 			File.Delete(Database);
 			File.Delete(Log);
-			CopyFolder(Path.Combine(Top, "001_GALRENOWebConnectorsPlanning/web"), m_Web);
+			CopyFolder(Path.Combine(Top, "GALRENO.Web.Connectors.Planning/web"), m_Web);
 			StartSmtp();
 			int port = FreePort();
 			m_Url = Run("start", port).Trim();

@@ -8,7 +8,7 @@
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
 top=$(cd "$here/../.." && pwd)
-web=${CONNECTOR_WEB:-$top/001_GALRENOWebConnectorsPlanning/web}
+web=${CONNECTOR_WEB:-$top/GALRENO.Web.Connectors.Planning/web}
 state=/tmp/planning-connector
 port=${2:-8080}
 fcgi=$((port + 1))
@@ -35,8 +35,8 @@ start)
 	if [ ! -f "$state/uniform.db" ]; then
 		cat "$top/stubs/uniform-db/schema.sql" "$top/stubs/uniform-db/seed.sql" "$top"/008_GALRENODeployment/sql/*.sql | sqlite3 "$state/uniform.db"
 	fi
-	if [ ! -f "$top/001_GALRENOWebConnectorsPlanning/web/bin/GALRENO.Web.Connectors.Planning.dll" ]; then
-		dotnet build "$top/001_GALRENOWebConnectorsPlanning/GALRENOWebConnectorsPlanning.csproj" >/dev/null
+	if [ ! -f "$top/GALRENO.Web.Connectors.Planning/web/bin/GALRENO.Web.Connectors.Planning.dll" ]; then
+		dotnet build "$top/GALRENO.Web.Connectors.Planning/GALRENO.Web.Connectors.Planning.csproj" >/dev/null
 	fi
 	sed -e "s#@PORT@#$port#; s#@FCGI@#$fcgi#; s#@WEB@#$web#" "$here/nginx.conf" > "$state/nginx.conf"
 	nohup fastcgi-mono-server4 /applications=/:"$web" /socket=tcp:127.0.0.1:$fcgi /printlog=True > "$state/fastcgi.log" 2>&1 &
