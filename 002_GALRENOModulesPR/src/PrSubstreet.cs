@@ -34,9 +34,9 @@ namespace GALRENO.Modules.PR
 		/// </summary>
 		public string ParentStreetKeyValue;
 		/// <summary>
-		/// Gets/Sets ParentStreetDecriptionKeyValue
+		/// Gets/Sets ParentStreetDescriptionKeyValue
 		/// </summary>
-		public string	ParentStreetDecriptionKeyValue;
+		public string	ParentStreetDescriptionKeyValue;
 		/// <summary>
 		/// Gets/Sets StartStreetKeyValue
 		/// </summary>

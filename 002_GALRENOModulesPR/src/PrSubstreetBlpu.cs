@@ -18,7 +18,7 @@ namespace GALRENO.Modules.PR
 		/// <summary>
 		/// Gets/Sets Lpi Key Val
 		/// </summary>
-		public string LpiLeyVal;
+		public string LpiKeyVal;
 		/// <summary>
 		/// SubstreetID As NullableDecimal
 		/// </summary>

@@ -29,9 +29,7 @@ namespace GALRENO.Modules.PR {
 			string strSQL = "SELECT * FROM PR_BLPU WHERE KEYVAL='" + SqlFormatter.EscapeApostrophes(strKeyval) + "'";
 			SelectStatement select = new SelectStatement(strSQL);
 
-			Blpu blpu = (Blpu) m_session.RetrieveObject(select, typeof(Blpu));
-
-			return blpu;
+			return (Blpu) m_session.RetrieveObject(select, typeof(Blpu));
 		}
 		/// <summary>
 		/// Gets basic BLPU information from the database.
@@ -43,9 +41,7 @@ namespace GALRENO.Modules.PR {
 			string strSQL = "SELECT * FROM PR_BLPU WHERE UPRN='" + SqlFormatter.EscapeApostrophes(strUprn) + "'";
 			SelectStatement select = new SelectStatement(strSQL);
 
-			Blpu blpu = (Blpu) m_session.RetrieveObject(select, typeof(Blpu));
-
-			return blpu;
+			return (Blpu) m_session.RetrieveObject(select, typeof(Blpu));
 		}
 		
 		/// <summary>
@@ -79,9 +75,7 @@ namespace GALRENO.Modules.PR {
 		/// <returns>An Lpi object or null.</returns>
 		public Lpi GetLpiByKeyVal(string strLpiKeyVal) {
 			string strSQL = "SELECT * FROM PR_LPI WHERE KEYVAL='" + SqlFormatter.EscapeApostrophes(strLpiKeyVal) + "'";
-			Lpi lpi = (Lpi) m_session.RetrieveObject(strSQL, typeof(Lpi));
-
-			return lpi;
+			return (Lpi) m_session.RetrieveObject(strSQL, typeof(Lpi));
 		}
 
 		/// <summary>
@@ -99,9 +93,7 @@ namespace GALRENO.Modules.PR {
 			// would give object[] and fail that cast.
 			ArrayList lpisAsArrayList = m_session.RetrieveObjectList(select, lpiType);
 
-			Lpi[] lpis = (Lpi[]) lpisAsArrayList.ToArray(lpiType);
-
-			return lpis;
+			return (Lpi[]) lpisAsArrayList.ToArray(lpiType);
 		}
 	
 		/// <summary>
@@ -250,7 +242,7 @@ namespace GALRENO.Modules.PR {
 		}
 
 		/// <summary>
-		/// Gets a BLPUAdditionalInfo object for the specified BLPU key value.
+		/// Gets a BlpuAdditionalInfo object for the specified BLPU key value.
 		/// </summary>
 		/// <param name="strPropertyKeyVal"></param>
 		/// <returns></returns>
@@ -265,9 +257,7 @@ namespace GALRENO.Modules.PR {
 				+ SqlFormatter.EscapeApostrophes(strPropertyKeyVal) + "'";
 			Type blpuAdditionalInfoType = typeof(BlpuAdditionalInfo);
 
-			BlpuAdditionalInfo info = (BlpuAdditionalInfo) m_session.RetrieveObject(strSql, blpuAdditionalInfoType);
-
-			return info;
+			return (BlpuAdditionalInfo) m_session.RetrieveObject(strSql, blpuAdditionalInfoType);
 		}
 
 		/// <summary>
@@ -281,9 +271,7 @@ namespace GALRENO.Modules.PR {
 			// numeric column.
 			string strSql = "SELECT * FROM SUBSTREET WHERE SUBSTREETID=" + substreetID.Value;
  
-			PrSubstreet substreet = (PrSubstreet) m_session.RetrieveObject(strSql, typeof(PrSubstreet));
-
-			return substreet;
+			return (PrSubstreet) m_session.RetrieveObject(strSql, typeof(PrSubstreet));
 		}
 
 		/// <summary>
@@ -295,9 +283,7 @@ namespace GALRENO.Modules.PR {
 		{
 			string strSql = "SELECT * FROM PR_STREET WHERE KEYVAL='" + SqlFormatter.EscapeApostrophes(strStreetKeyVal) + "'";
 
-			PrStreet street = (PrStreet) m_session.RetrieveObject(strSql, typeof(PrStreet));
-
-			return street;
+			return (PrStreet) m_session.RetrieveObject(strSql, typeof(PrStreet));
 		}
 
 		/// <summary>
@@ -330,9 +316,7 @@ namespace GALRENO.Modules.PR {
 		{
 			string strSql = "SELECT * FROM PR_ST_DESC WHERE KEYVAL='" + SqlFormatter.EscapeApostrophes(strStreetDescKeyVal) + "'";
 
-			PrStreetDescription description = (PrStreetDescription) m_session.RetrieveObject(strSql, typeof(PrStreetDescription));
-
-			return description;
+			return (PrStreetDescription) m_session.RetrieveObject(strSql, typeof(PrStreetDescription));
 		}
 
 
@@ -349,9 +333,7 @@ namespace GALRENO.Modules.PR {
 			// The builder supplies the SELECT for the PrEsuStreetLink type. Only the WHERE text is
 			// given here, and it already carries its own quoting.
 			SelectStatement select = SelectStatementBuilder.BuildStatementWithWhereSql(streetLinkType, strWhereSql);
-			PrEsuStreetLink[] esuStreetLinks = (PrEsuStreetLink[])m_session.RetrieveObjectList(select, streetLinkType).ToArray(streetLinkType);
-
-			return esuStreetLinks;
+			return (PrEsuStreetLink[])m_session.RetrieveObjectList(select, streetLinkType).ToArray(streetLinkType);
 		}
 
 
@@ -369,9 +351,7 @@ namespace GALRENO.Modules.PR {
 			// DISTINCT collapses identical link rows, so each substreet-BLPU pairing appears once
 			// in the result.
 			select.UseSelectDistinct = true;
-			PrSubstreetBlpu[] substreetBlpus = (PrSubstreetBlpu[])m_session.RetrieveObjectList(select, type).ToArray(type);
-
-			return substreetBlpus;
+			return (PrSubstreetBlpu[])m_session.RetrieveObjectList(select, type).ToArray(type);
 		}
 
 		/// <summary>

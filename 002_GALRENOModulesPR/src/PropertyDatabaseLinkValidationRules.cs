@@ -22,21 +22,15 @@ namespace GALRENO.Modules.PR {
 		/// <returns></returns>
 		public object Create(object parent, object configContext, System.Xml.XmlNode section) 
 		{
-			PropertyDatabaseLinkValidationRules linkRules = new PropertyDatabaseLinkValidationRules();
-
-			Type rulesClass = typeof(PropertyDatabaseLinkValidationRules);
-
 			// XmlSerializer maps the section's root element to this type, so the element must be
 			// named PropertyDatabaseLinkValidationRules. Elements left out keep the field
 			// initializer values, because the serializer builds the object with its parameterless
 			// constructor first.
-			XmlSerializer serializer = new XmlSerializer(rulesClass);
+			XmlSerializer serializer = new XmlSerializer(typeof(PropertyDatabaseLinkValidationRules));
 			// Enum settings are read by member name, e.g.
 			// <AddressUprnMismatchAction>DiscardUprn</AddressUprnMismatchAction>. A name that is
 			// not an enum member makes Deserialize throw.
-			linkRules = (PropertyDatabaseLinkValidationRules) serializer.Deserialize(new System.Xml.XmlNodeReader(section));
-
-			return linkRules;
+			return (PropertyDatabaseLinkValidationRules) serializer.Deserialize(new System.Xml.XmlNodeReader(section));
 		}
 	}
 	#endregion

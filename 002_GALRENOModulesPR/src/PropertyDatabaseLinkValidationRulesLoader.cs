@@ -9,7 +9,7 @@ using GALRENO.CentralServices.SC;
 
 namespace GALRENO.Modules.PR {
 	/// <summary>
-	/// Loads the PropertyDatabaseLinkValidatorRules form te config file.
+	/// Loads the PropertyDatabaseLinkValidationRules from the config file.
 	/// </summary>
 	public class PropertyDatabaseLinkValidationRulesLoader {
 
