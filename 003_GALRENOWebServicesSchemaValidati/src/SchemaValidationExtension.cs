@@ -32,8 +32,7 @@ namespace GALRENO.Web.Services.SchemaValidation
 
 		public override object GetInitializer(LogicalMethodInfo methodInfo, SoapExtensionAttribute attribute)
 		{
-			ValidationExtensionSettings valExtensionSettings = getInitializerHelper(methodInfo.DeclaringType, methodInfo, attribute);
-			return valExtensionSettings;
+			return getInitializerHelper(methodInfo.DeclaringType, methodInfo, attribute);
 		}
 
 		public override void Initialize(object initializer)
@@ -48,8 +47,7 @@ namespace GALRENO.Web.Services.SchemaValidation
 		/// </summary>
 		private ValidationExtensionSettings getInitializerHelper(Type serviceType, LogicalMethodInfo methodInfo, SoapExtensionAttribute attribute)
 		{
-			ValidationExtensionSettings valExtensionSettings;
-			valExtensionSettings = new ValidationExtensionSettings();
+			ValidationExtensionSettings valExtensionSettings = new ValidationExtensionSettings();
 
 			HttpContext httpContext = HttpContext.Current;
 			if (httpContext == null)
@@ -59,8 +57,7 @@ namespace GALRENO.Web.Services.SchemaValidation
 			
 			valExtensionSettings.ValidationAttribute = (SchemaValidationExtensionAttribute) attribute;
 
-			XmlSchemaCollection schemaCollection;
-			schemaCollection = new XmlSchemaCollection();
+			XmlSchemaCollection schemaCollection = new XmlSchemaCollection();
 
 			// load schemas from Services.SchemaValidation embedded resource
 			SchemaLoader.LoadSchemaFromResourceFile(schemaCollection, "GALRENO.Web.Services.SchemaValidation.SchemaValidationResources" , "GALRENO.Web.Services.SchemaValidation", "SOAPENVELOPE");
@@ -72,14 +69,14 @@ namespace GALRENO.Web.Services.SchemaValidation
 			SchemaLoader.LoadSchemasFromDirectory(schemaCollection, httpContext.Server.MapPath("./wsdl"));
 
 			// Inherit is true, so attributes declared on base service classes also add schemas.
-			object[] outDirectoryAttrObjs = serviceType.GetCustomAttributes(typeof(SchemaDirectoryLocationAttribute), true);
-			foreach(SchemaDirectoryLocationAttribute directoryAttr in outDirectoryAttrObjs)
+			object[] directoryAttrObjs = serviceType.GetCustomAttributes(typeof(SchemaDirectoryLocationAttribute), true);
+			foreach(SchemaDirectoryLocationAttribute directoryAttr in directoryAttrObjs)
 			{
 				SchemaLoader.LoadSchemasFromDirectory(schemaCollection, httpContext.Server.MapPath(directoryAttr.RelativeDirectory));
 			}
 
-			object[] outFileAttrObjs = serviceType.GetCustomAttributes(typeof(SchemaFileLocationAttribute), true);
-			foreach(SchemaFileLocationAttribute fileAttr in outFileAttrObjs)
+			object[] fileAttrObjs = serviceType.GetCustomAttributes(typeof(SchemaFileLocationAttribute), true);
+			foreach(SchemaFileLocationAttribute fileAttr in fileAttrObjs)
 			{
 				SchemaLoader.LoadSchemaFromFile(schemaCollection, httpContext.Server.MapPath(fileAttr.RelativeFileLocation));
 			}
@@ -96,13 +93,11 @@ namespace GALRENO.Web.Services.SchemaValidation
 			{
 				try
 				{
-					XmlTextReader xmlReader;
-					xmlReader = new XmlTextReader(message.Stream);
+					XmlTextReader xmlReader = new XmlTextReader(message.Stream);
 					// A null resolver keeps the reader from fetching external resources referenced
 					// by the message.
 					xmlReader.XmlResolver = null;
-					XmlValidatingReader valXmlReader;
-					valXmlReader = new XmlValidatingReader(xmlReader);
+					XmlValidatingReader valXmlReader = new XmlValidatingReader(xmlReader);
 					// A resolver with nothing preloaded fetches nothing either; a null one would stop
 					// the reader from validating against the schema collection.
 					valXmlReader.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver();
