@@ -18,7 +18,7 @@ namespace GALRENO.Deployment
 			// Fewer than three arguments shows usage; extra arguments are ignored.
 			if(args.Length < 3)
 			{
-				DiplayUseage();
+				DisplayUsage();
 				return;
 			}
 
@@ -42,7 +42,7 @@ namespace GALRENO.Deployment
 			}
 		}
 
-		private static void DiplayUseage()
+		private static void DisplayUsage()
 		{
 			Console.WriteLine("The ConnectorDatabaseConfigurationConsole is used to configure a ");
 			Console.WriteLine("UNI-form database for operation with a UNI-Form Connector web service");
