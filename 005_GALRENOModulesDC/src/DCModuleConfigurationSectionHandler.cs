@@ -23,17 +23,11 @@ namespace GALRENO.Modules.DC
 		/// settings in the config file</returns>
 		public object Create(object parent, object configContext, XmlNode section)
 		{
-			// The instance created here is replaced by the deserialized one.
-			DCModuleConfiguration config = new DCModuleConfiguration();
-			Type sectionType = typeof(DCModuleConfiguration);
-
-			XmlSerializer xmlSer = new XmlSerializer(sectionType);
+			XmlSerializer xmlSer = new XmlSerializer(typeof(DCModuleConfiguration));
 			// The section element is deserialized straight into DCModuleConfiguration, so element
 			// names must match its type and field names. Absent elements keep their defaults, and
 			// malformed content raises InvalidOperationException.
-			config = (DCModuleConfiguration)xmlSer.Deserialize(new XmlNodeReader(section));
-
-			return config;
+			return (DCModuleConfiguration)xmlSer.Deserialize(new XmlNodeReader(section));
 		}
 	}
 

@@ -299,7 +299,7 @@ namespace GALRENO.Modules.DC
 				m_session.InsertObject(dcApp);
 
 				// Now we can use the newly created DCApplication to trigger generic post-insert operations
-				DcPropertyConstraint[] arrDcConstraints = generateDcPropertyContraints(dcApp.ApplicationKeyValue, dcApp.PropertyKeyVal);
+				DcPropertyConstraint[] arrDcConstraints = generateDcPropertyConstraints(dcApp.ApplicationKeyValue, dcApp.PropertyKeyVal);
 
 				//		Create the consultation records
 				generateConsultees(dcApp, arrDcConstraints);
@@ -320,7 +320,7 @@ namespace GALRENO.Modules.DC
 				ApplicationLogManager.GenerateApplicationLog(dcApp, true, m_session);
 
 				// Now generate an Auditing Record
-				AuditManager.SaveAuditRecord((IAuditable)dcApp, this.ScreenName, this.m_authCred.CurrentUniformUser.Name, AuditActionType.Insert, m_session);
+				AuditManager.SaveAuditRecord(dcApp, this.ScreenName, this.m_authCred.CurrentUniformUser.Name, AuditActionType.Insert, m_session);
 
 				// 	Now that validation has completed without exception commit the transaction
 				m_session.CommitTransaction();
@@ -466,7 +466,7 @@ namespace GALRENO.Modules.DC
 		/// </summary>
 		/// <param name="newDcApplication">The new (empty) instance of DcApplication whose business key 
 		/// fields have been populated with technical key values.</param>
-		/// <exception cref="MissingRequiredFieldsException">An exception is thrown if the calling code fails to set all required attributes.</exception>
+		/// <exception cref="MissingRequiredFieldException">An exception is thrown if the calling code fails to set all required attributes.</exception>
 		private void populateApplicationValuesForInsert(DcApplication newDcApplication)
 		{
 			CounterName ctrName;
@@ -552,7 +552,7 @@ namespace GALRENO.Modules.DC
 							// A zero area or zero units leaves HousingDensity unset and avoids
 							// dividing by zero. For example, 2500 m² is 0.25 ha, and 12 units /
 							// 0.25 = 48 per hectare.
-							decimal siteAreaInHectares = (decimal)newDcApplication.SiteAreaMetresSquared.Value / (decimal)10000 ;
+							decimal siteAreaInHectares = newDcApplication.SiteAreaMetresSquared.Value / 10000;
 
 							decimal density = newDcApplication.TotalNumberNewResidentialUnits.Value / siteAreaInHectares;
 							// Math.Round uses banker's rounding by default, so 48.125 becomes
@@ -577,7 +577,7 @@ namespace GALRENO.Modules.DC
 		/// The key of the property in the property database that this planning
 		/// application is synchronised with.
 		/// </param>
-		private DcPropertyConstraint[] generateDcPropertyContraints(string strDcTechnicalKey, string strPropertyKeyVal)
+		private DcPropertyConstraint[] generateDcPropertyConstraints(string strDcTechnicalKey, string strPropertyKeyVal)
 		{
 			//	Just return if there is no reference to an external dataset.
 			if (StringUtils.StringIsNullOrEmpty(strPropertyKeyVal))

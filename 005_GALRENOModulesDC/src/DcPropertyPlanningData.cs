@@ -8,7 +8,7 @@ namespace GALRENO.Modules.DC
 	/// application is created then this table is created to store property
 	/// specific planning date. I.e. planning check boxes for property.
 	/// 
-	/// The UPRN is the link between this and the uniform Bblpu/Property.
+	/// The UPRN is the link between this and the uniform Blpu/Property.
 	/// </summary>
 	public class DcPropertyPlanningData
 	{

@@ -69,10 +69,9 @@ namespace GALRENO.Modules.DC
 
 			// Single quotes are doubled so the key stays inside the SQL literal, for example
 			// O'Neil becomes 'O''Neil'.
-			string strSQl = "SELECT * FROM DCPROPLAN WHERE PROPNO='" + strPropertyKeyValue.Replace("'", "''") + "'";
+			string strSql = "SELECT * FROM DCPROPLAN WHERE PROPNO='" + strPropertyKeyValue.Replace("'", "''") + "'";
 			// Null when no row matches.
-			DcPropertyPlanningData propertyPlanningData = (DcPropertyPlanningData)session.RetrieveObject(strSQl, typeof(DcPropertyPlanningData));
-			return propertyPlanningData;
+			return (DcPropertyPlanningData)session.RetrieveObject(strSql, typeof(DcPropertyPlanningData));
 
 		}
 		

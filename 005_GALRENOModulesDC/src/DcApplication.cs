@@ -82,7 +82,7 @@ namespace GALRENO.Modules.DC
 		NullableDateTime mDateofCommittee;
 		NullableDateTime mDateAdvertAppeared;
 		NullableDateTime mDateApplicationReceived;
-		NullableDateTime mDateApplicationAcknowleged;
+		NullableDateTime mDateApplicationAcknowledged;
 		NullableDateTime mDateApplicationValid;
 		NullableDateTime mDecisionDate;
 		NullableDateTime mDateMostRecentAmendment;
@@ -105,7 +105,7 @@ namespace GALRENO.Modules.DC
 		NullableDateTime mDateConsultTimeExpires;
 		NullableDateTime mDateNeighbourConsultationExpires;
 		NullableDateTime mDateSiteNoteConsultationExpiry;
-		NullableDateTime mDateStandarddConsultationExpiry;
+		NullableDateTime mDateStandardConsultationExpiry;
 		NullableDateTime mDateWeeklyListExpiry;
 		NullableDateTime mDateOfLastBatch;
 		NullableDateTime mDateObjectionsPrinted;
@@ -127,7 +127,7 @@ namespace GALRENO.Modules.DC
 		NullableDateTime mDateOnWeeklyList;
 		NullableDateTime mDateOfOverallExpiry;
 		NullableDateTime mDateOfIntervention;
-		NullableDateTime mDateOfReccomendation;
+		NullableDateTime mDateOfRecommendation;
 		NullableDateTime mRevisedExpiryDate;
 		
 		string mEiaRequestedByCode;
@@ -148,11 +148,11 @@ namespace GALRENO.Modules.DC
 		private string mDevelopmentPS2TypeText;
 		private string mExpectedDecisionLevelCode;
 		private string mExpectedDecisionLevelText;
-		private string mCentralpaymentsTechnicalKey;
+		private string mCentralPaymentsTechnicalKey;
 		private string mCentralPaymentsReference;
 		NullableDecimal mFeeRequired;
 		private NullableDecimal mNumberOfHabitableRooms;
-		NullableDecimal mHgvParkingSpaces;
+		NullableDecimal mHgvParkSpacesProposed;
 		private NullableDecimal mNewHousingDensity;
 		private NullableDecimal mMainLandUseArea;
 		string mNeighbourLetterTypeCode;
@@ -650,8 +650,8 @@ namespace GALRENO.Modules.DC
 		
 		public NullableDateTime DateApplicationAcknowledged
 		{
-			set { mDateApplicationAcknowleged = value; }
-			get { return mDateApplicationAcknowleged; }
+			set { mDateApplicationAcknowledged = value; }
+			get { return mDateApplicationAcknowledged; }
 		}
 		
 		public NullableDateTime DateApplicationValidated
@@ -742,9 +742,9 @@ namespace GALRENO.Modules.DC
 		
 		public NullableDateTime DateStandardConsultationExpiry
 		{
-			// Backed by mDateStandarddConsultationExpiry.
-			set { mDateStandarddConsultationExpiry = value; }
-			get { return mDateStandarddConsultationExpiry; }
+			// Backed by mDateStandardConsultationExpiry.
+			set { mDateStandardConsultationExpiry = value; }
+			get { return mDateStandardConsultationExpiry; }
 		}
 		
 		public NullableDateTime DateWeeklyListExpiry
@@ -875,9 +875,9 @@ namespace GALRENO.Modules.DC
 		
 		public NullableDateTime RecommendationDate
 		{
-			// Backed by mDateOfReccomendation.
-			set { mDateOfReccomendation = value; }
-			get { return mDateOfReccomendation; }
+			// Backed by mDateOfRecommendation.
+			set { mDateOfRecommendation = value; }
+			get { return mDateOfRecommendation; }
 		}
 		
 		public NullableDateTime RevisedExpiryDate
@@ -1186,8 +1186,8 @@ namespace GALRENO.Modules.DC
 		
 		public string CentralPaymentsTechnicalKey
 		{
-			get { return mCentralpaymentsTechnicalKey; }
-			set { mCentralpaymentsTechnicalKey = value; }
+			get { return mCentralPaymentsTechnicalKey; }
+			set { mCentralPaymentsTechnicalKey = value; }
 		}
 		
 		public string CentralPaymentsReference
@@ -1212,8 +1212,8 @@ namespace GALRENO.Modules.DC
 		
 		public NullableDecimal ProposedHgvParkingSpaces
 		{
-			get { return mHgvParkingSpaces; }
-			set { mHgvParkingSpaces = value; }
+			get { return mHgvParkSpacesProposed; }
+			set { mHgvParkSpacesProposed = value; }
 		}
 		
 		public NullableDecimal HousingDensity
