@@ -39,23 +39,23 @@ namespace GALRENO.Modules.XP
 		/// </summary>
 		public PaymentsAudit CreatePaymentsAudit(GALRENO.Persistence.PersistenceSession session, GALRENO.CentralServices.SC.Authentication.AuthenticationCredentials authCred)
 		{
-			PaymentsAudit cred = new PaymentsAudit();
-			CentralServices.PrimaryKeyGenerator.PopulatePrimaryKeyValues(cred, session, 
+			PaymentsAudit audit = new PaymentsAudit();
+			CentralServices.PrimaryKeyGenerator.PopulatePrimaryKeyValues(audit, session, 
 				authCred.CurrentUniformUser);
 
-			cred.AmountDue = this.AmountDue;
+			audit.AmountDue = this.AmountDue;
 			// Amount repeats the owed figure, so Amount is filled whichever kind of record made
 			// the entry.
-			cred.Amount = this.AmountDue;
-			cred.CreatedDate = System.DateTime.Now;
+			audit.Amount = this.AmountDue;
+			audit.CreatedDate = System.DateTime.Now;
 			// Links to this record's own key, whereas receipt entries pass on the receipt's
 			// ParentKeyValue.
-			cred.ParentKeyValue = this.TechnicalKeyValue;
-			cred.TransactionType = "D";
+			audit.ParentKeyValue = this.TechnicalKeyValue;
+			audit.TransactionType = "D";
 
-			cred.WhoModified = authCred.CurrentUniformUser.Name;
+			audit.WhoModified = authCred.CurrentUniformUser.Name;
 
-			return cred;
+			return audit;
 		}
 	}
 }

@@ -30,32 +30,32 @@ namespace GALRENO.Modules.XP
 		/// </summary>
 		public PaymentsAudit CreatePaymentsAudit(GALRENO.Persistence.PersistenceSession session, GALRENO.CentralServices.SC.Authentication.AuthenticationCredentials authCred)
 		{
-			PaymentsAudit cred = new PaymentsAudit();
-			CentralServices.PrimaryKeyGenerator.PopulatePrimaryKeyValues(cred, session, 
+			PaymentsAudit audit = new PaymentsAudit();
+			CentralServices.PrimaryKeyGenerator.PopulatePrimaryKeyValues(audit, session, 
 				authCred.CurrentUniformUser);
 
-			cred.Amount = this.AmountReceived;
-			cred.CreatedDate = System.DateTime.Now;
+			audit.Amount = this.AmountReceived;
+			audit.CreatedDate = System.DateTime.Now;
 			// The entry links to the receipt's parent, not to the receipt's own key.
-			cred.ParentKeyValue = this.ParentKeyValue;
-			cred.TransactionType = "P";
+			audit.ParentKeyValue = this.ParentKeyValue;
+			audit.TransactionType = "P";
 
-			cred.WhoModified = authCred.CurrentUniformUser.Name;
-			cred.DocumentNumber = this.ReceiptNumber;
+			audit.WhoModified = authCred.CurrentUniformUser.Name;
+			audit.DocumentNumber = this.ReceiptNumber;
 
 			// Null dates are skipped, so these audit fields keep whatever a new PaymentsAudit
 			// holds.
 			if(!this.DateReceived.IsNull)
 			{
-				cred.TransactionDate = this.DateReceived;
+				audit.TransactionDate = this.DateReceived;
 			}
 
 			if(!this.DatePrinted.IsNull)
 			{
-				cred.DatePrinted = this.DatePrinted;
+				audit.DatePrinted = this.DatePrinted;
 			}
 
-			return cred;
+			return audit;
 		}
 
 	}
