@@ -82,8 +82,7 @@ namespace GALRENO.Deployment
 				// Removing the file name leaves the folder with its trailing separator. The
 				// replace is case-sensitive, so the file must be named exactly
 				// connectordeployment.dll.
-				string path = assem.Location.Replace("connectordeployment.dll", "");
-				return path;
+				return assem.Location.Replace("connectordeployment.dll", "");
 			}
 		}
 

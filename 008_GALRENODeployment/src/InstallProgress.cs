@@ -75,7 +75,7 @@ namespace GALRENO.Deployment
 		/// Advances the bar one step per message. ProgressMessage fires once for the version check
 		/// and at both the start and end of each action.
 		/// </summary>
-		private void dispMessage(string message)
+		private void ProgressMessageHandler(string message)
 		{
 			// The worker goes on after a script error, and ends after Cancel, but the dialog and
 			// its log have closed: its later messages are dropped.
@@ -86,7 +86,7 @@ namespace GALRENO.Deployment
 			// Raised on the worker thread: the form is only touched on its own thread.
 			if(this.InvokeRequired)
 			{
-				this.Invoke(new dbWork.EventMessage(this.dispMessage), new object[] {message});
+				this.Invoke(new dbWork.EventMessage(this.ProgressMessageHandler), new object[] {message});
 				return;
 			}
 			this.groupBox2.Text = message;
@@ -178,7 +178,7 @@ namespace GALRENO.Deployment
 			// All handlers are attached before the thread starts, because dbWork raises its events
 			// without null checks.
 			worker.LogMessageEvent+=new dbWork.LogMessage(LogMessageHandler);
-			worker.ProgressMessage+=new dbWork.EventMessage(this.dispMessage);
+			worker.ProgressMessage+=new dbWork.EventMessage(this.ProgressMessageHandler);
 			worker.WorkComplete+=new dbWork.EventMessage(this.WorkComplete);
 			worker.ScriptError+=new dbWork.EventMessage(this.ScriptErrorHandler);
 			ThreadStart workerThreadStart = new ThreadStart(worker.PerformInstallation);

@@ -56,7 +56,7 @@ namespace GALRENO.Deployment
 				UniformConfiguration uniConfig = new UniformConfiguration(mDbConnection);
 				string uniVersion = uniConfig.UniformVersion();
 				this.LogMessageEvent("Uniform version reported: " + uniVersion, LogLevel.INFO);
-				if(this.SupportUniformVersionFound(uniVersion))
+				if(this.SupportedUniformVersionFound(uniVersion))
 				{
 					foreach(DatabaseAction action in mInstallConfig.Actions)
 					{
@@ -93,7 +93,7 @@ namespace GALRENO.Deployment
 		/// reported "4.1" and "4.1.2", not "14.1" or "4.12". An empty supported list always
 		/// returns false.
 		/// </summary>
-		private bool SupportUniformVersionFound(string uniVersion)
+		private bool SupportedUniformVersionFound(string uniVersion)
 		{
 			foreach(UniformVersion version in mInstallConfig.SupportedVersions)
 			{
