@@ -33,7 +33,7 @@ start)
 	stop
 	mkdir -p "$state/logs"
 	if [ ! -f "$state/uniform.db" ]; then
-		cat "$top/stubs/uniform-db/schema.sql" "$top/stubs/uniform-db/seed.sql" "$top"/008_GALRENODeployment/sql/*.sql | sqlite3 "$state/uniform.db"
+		cat "$top/stubs/uniform-db/schema.sql" "$top/stubs/uniform-db/seed.sql" "$top"/GALRENO.Deployment/sql/*.sql | sqlite3 "$state/uniform.db"
 	fi
 	if [ ! -f "$top/GALRENO.Web.Connectors.Planning/web/bin/GALRENO.Web.Connectors.Planning.dll" ]; then
 		dotnet build "$top/GALRENO.Web.Connectors.Planning/GALRENO.Web.Connectors.Planning.csproj" >/dev/null
