@@ -85,8 +85,8 @@ namespace GALRENO.Web.Connectors.Common
 				AuthenticationCredentials credentials = webapp.Session["UFWEB_UserCredentials"] as AuthenticationCredentials;
 				if(credentials != null)
 				{
-					AspSessionAuthenticationManager asp = new AspSessionAuthenticationManager();
-					asp.LogoutUserOnAspSessionEnd(credentials);
+					AspSessionAuthenticationManager authManager = new AspSessionAuthenticationManager();
+					authManager.LogoutUserOnAspSessionEnd(credentials);
 				}
 			}
 		}//end of OnSessionEnd method	

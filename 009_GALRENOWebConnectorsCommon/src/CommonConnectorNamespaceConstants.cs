@@ -7,7 +7,7 @@
 namespace GALRENO.Web.Connectors.Common
 {
 	/// <summary>
-	/// Collects up namespace and URI constants used in UNIFORM Connectors where WSDL and WSDF is used.
+	/// Collects up namespace and URI constants used in UNIFORM Connectors where WSDL and XSD is used.
 	/// </summary>
 	public class CommonConnectorNamespaceConstants
 	{

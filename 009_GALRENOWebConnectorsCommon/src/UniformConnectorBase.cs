@@ -67,10 +67,7 @@ namespace GALRENO.Web.Connectors.Common
 			
 			try
 			{   
-				GALRENO.UniformAppServices.DbConnection.UniformDatabaseAliasWithoutConnectionInfo[] aliases = 
-					UniformAppServices.DbConnection.DatabaseAliasHelper.GetAvailableAliasesWithoutConnInfo();
-				
-				return aliases;	
+				return UniformAppServices.DbConnection.DatabaseAliasHelper.GetAvailableAliasesWithoutConnInfo();
 			}
 			catch(Exception e)
 			{
@@ -181,8 +178,7 @@ namespace GALRENO.Web.Connectors.Common
 						+ListName+"\".");
 				}				
 				
-				CnCodeListType cnCodeListType = CnCodeListType.InstantiateFromDomainObject(cnCodeList);
-				return cnCodeListType;
+				return CnCodeListType.InstantiateFromDomainObject(cnCodeList);
 			}
 			catch(Exception e)
 			{
@@ -228,8 +224,7 @@ namespace GALRENO.Web.Connectors.Common
 						+ListName+"\".");
 				}				
 				
-				CnCodeListType cnCodeListType = CnCodeListType.InstantiateFromDomainObject(cnCodeList);
-				return cnCodeListType;
+				return CnCodeListType.InstantiateFromDomainObject(cnCodeList);
 			}
 			catch(Exception e)
 			{
@@ -274,8 +269,7 @@ namespace GALRENO.Web.Connectors.Common
 						+CategoryListName+"\".");
 				}				
 				
-				CnCodeListType cnCodeListType = CnCodeListType.InstantiateFromDomainObject(cnCodeList);
-				return cnCodeListType;
+				return CnCodeListType.InstantiateFromDomainObject(cnCodeList);
 			}
 			catch(Exception e)
 			{

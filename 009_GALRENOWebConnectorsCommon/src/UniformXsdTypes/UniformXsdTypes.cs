@@ -96,17 +96,16 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
             return codeType;
         }
 
-        public static CnCodeType[] InstantiateArrayFromDomainObjects(CnCode[] custTypeCodes)
+        public static CnCodeType[] InstantiateArrayFromDomainObjects(CnCode[] cnCodes)
         {
             // Output order matches input order. An empty input gives an empty array, and a null
             // input throws.
-            CnCodeType[] custTypeCodeTs = new CnCodeType[custTypeCodes.Length];
-            for(int i=0; i<custTypeCodes.Length; i++)
+            CnCodeType[] cnCodeTypes = new CnCodeType[cnCodes.Length];
+            for(int i=0; i<cnCodes.Length; i++)
             {
-                CnCodeType codeType = InstantiateFromDomainObject(custTypeCodes[i]);
-                custTypeCodeTs[i] = codeType;
+                cnCodeTypes[i] = InstantiateFromDomainObject(cnCodes[i]);
             }
-            return custTypeCodeTs;
+            return cnCodeTypes;
         }
     }
 
@@ -243,7 +242,7 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
 		{
 			// The result starts as Unspecified, so a YesNoField outside the three cases maps to
 			// Unspecified. Null and Unspecified correspond in both directions.
-			YesNoCharField result = (YesNoCharField)YesNoFieldValue.Unspecified;
+			YesNoCharField result = YesNoFieldValue.Unspecified;
 			switch (yesNoField)
 			{
 				case YesNoField.No:
@@ -266,12 +265,12 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
 	/// </summary>
 	public sealed class TrueFalseFieldConverter
 	{
-		public static TrueFalseField FromTrueFalseCharField(TrueFalseCharField TrueFalseCharField)
+		public static TrueFalseField FromTrueFalseCharField(TrueFalseCharField trueFalseCharField)
 		{
 			// Null is the default, so any value outside the listed cases also maps to Null.
 			TrueFalseField result = TrueFalseField.Null;
 
-			switch (TrueFalseCharField.Value)
+			switch (trueFalseCharField.Value)
 			{
 				case TrueFalseFieldValue.False:
 					result = TrueFalseField.False;
@@ -286,21 +285,19 @@ namespace GALRENO.Web.Connectors.Common.UniformXsdTypes
 			return result;
 		}
 
-		public static TrueFalseCharField ToTrueFalseCharField(TrueFalseField TrueFalseField)
+		public static TrueFalseCharField ToTrueFalseCharField(TrueFalseField trueFalseField)
 		{
 			// The result starts as Null, so an unlisted TrueFalseField value maps to Null.
-			TrueFalseCharField result = (TrueFalseCharField)TrueFalseFieldValue.Null;
-			switch (TrueFalseField)
+			TrueFalseCharField result = TrueFalseFieldValue.Null;
+			switch (trueFalseField)
 			{
-				// The case labels name the enum type in full because the parameter has the same
-				// name as the type.
-				case GALRENO.Web.Connectors.Common.UniformXsdTypes.TrueFalseField.False:
+				case TrueFalseField.False:
 					result.Value = TrueFalseFieldValue.False;
 					break;
-				case GALRENO.Web.Connectors.Common.UniformXsdTypes.TrueFalseField.True:
+				case TrueFalseField.True:
 					result.Value = TrueFalseFieldValue.True;
 					break;
-				case GALRENO.Web.Connectors.Common.UniformXsdTypes.TrueFalseField.Null:
+				case TrueFalseField.Null:
 					result.Value = TrueFalseFieldValue.Null;
 					break;
 			}
