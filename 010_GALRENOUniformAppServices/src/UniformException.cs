@@ -12,7 +12,7 @@ namespace GALRENO.UniformAppServices
 		/// <summary>
 		/// Constructor.
 		/// </summary>
-		public UniformException() : base()
+		public UniformException()
 		{
 		}
 

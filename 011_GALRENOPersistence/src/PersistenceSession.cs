@@ -174,7 +174,7 @@ namespace GALRENO.Persistence
 			TypeMapping mapping = TypeMapping.GetTypeMapping(target.GetType());
 			if (target is IHasRowLevelAuditing)
 			{
-				((IHasRowLevelAuditing)target).CreateDate = (NullableDateTime)DateTime.Now;
+				((IHasRowLevelAuditing)target).CreateDate = DateTime.Now;
 			}
 			string[] columns = new string[mapping.Members.Count];
 			string[] names = new string[mapping.Members.Count];
@@ -206,7 +206,7 @@ namespace GALRENO.Persistence
 			TypeMapping mapping = TypeMapping.GetTypeMapping(target.GetType());
 			if (target is IHasRowLevelAuditing)
 			{
-				((IHasRowLevelAuditing)target).UpdateDate = (NullableDateTime)DateTime.Now;
+				((IHasRowLevelAuditing)target).UpdateDate = DateTime.Now;
 			}
 			ArrayList sets = new ArrayList();
 			ArrayList keys = new ArrayList();
@@ -306,11 +306,11 @@ namespace GALRENO.Persistence
 			}
 			if (type == typeof(NullableDecimal))
 			{
-				return value == null ? NullableDecimal.Null : (NullableDecimal)Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+				return value == null ? NullableDecimal.Null : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
 			}
 			if (type == typeof(NullableDateTime))
 			{
-				return value == null ? NullableDateTime.Null : (NullableDateTime)ToDateTime(value);
+				return value == null ? NullableDateTime.Null : ToDateTime(value);
 			}
 			if (type == typeof(YesNoCharField))
 			{

@@ -34,7 +34,7 @@ namespace GALRENO.UniformAppServices.DbConnection
 		public object Create(object parent, object configContext, XmlNode section)
 		{
 			XmlSerializer serializer = new XmlSerializer(typeof(UniformDatabaseAlias[]), new XmlRootAttribute(section.Name));
-			return (UniformDatabaseAlias[])serializer.Deserialize(new XmlNodeReader(section));
+			return serializer.Deserialize(new XmlNodeReader(section));
 		}
 	}
 

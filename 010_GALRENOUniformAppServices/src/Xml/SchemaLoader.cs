@@ -110,8 +110,7 @@ namespace GALRENO.UniformAppServices.Xml
 		/// <param name="xmlReader"></param>
 		private static void addSchema(XmlSchemaCollection collection, XmlReader xmlReader)
 		{
-			XmlSchema schema = XmlSchema.Read(xmlReader, null);
-			collection.Add(schema, m_noFetchResolver);
+			collection.Add(XmlSchema.Read(xmlReader, null), m_noFetchResolver);
 		}
 	}
 }
